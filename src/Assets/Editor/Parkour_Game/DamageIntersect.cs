@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public abstract class DamageIntersect : MonoBehaviour
+{
+    public float damage;
+}

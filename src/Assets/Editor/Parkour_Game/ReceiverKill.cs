@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class ReciverKill : ButtonReceiver
+{
+    private Death deathComponent;
+
+	// Use this for initialization
+	void Start () 
+    {
+        deathComponent = GetComponent<Death>();
+	}
+
+    public override void activate()
+    {
+        deathComponent.Kill();
+    }
+}

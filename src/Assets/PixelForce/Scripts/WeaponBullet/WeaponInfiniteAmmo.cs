@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class WeaponInfiniteAmmo : WeaponBullet
+{
+	public WeaponInfiniteAmmo()
+        : base()
+	{
+	}
+
+	public override int getAmmo()
+	{
+		return 20;
+	}
+}

@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class WeaponPixelblaster : WeaponBullet
+{
+	public WeaponPixelblaster()
+        : base()
+	{
+	}
+
+	void Start()
+	{
+		Ammo = SaveKeys.getPixelCoins();
+	}
+
+	public override int getAmmo()
+	{
+		if (holder.tag == "Player")
+		{
+			return SaveKeys.getPixelCoins();
+		}
+		else
+		{
+			return 2;
+		}
+	}
+
+	public override void Use(PFCharacterMovement movementComponent)
+	{
+		base.Use(movementComponent);
+
+		if (hasAmmo())
+		{
+			SaveKeys.addPixelCoins(-1);
+		}
+	}
+
+}

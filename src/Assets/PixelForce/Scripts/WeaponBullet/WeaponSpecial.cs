@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class WeaponSpecial : WeaponBullet
+{
+	public WeaponSpecial()
+        : base()
+	{
+	}
+}

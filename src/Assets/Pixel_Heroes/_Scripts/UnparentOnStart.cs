@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class UnparentOnStart : MonoBehaviour {
+	
+	// Use this for initialization
+	void Start () {
+        transform.SetParent(null);
+	}
+}

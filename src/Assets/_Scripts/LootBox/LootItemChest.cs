@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class LootItemChest : LootItem {
+
+	public override void onPickup ()
+	{
+		PluginAnalytics.WarehouseChestLooted ();
+		SaveKeys.addChest (1);
+	}
+}

@@ -1,0 +1,47 @@
+using UnityEngine;
+
+public class LootItemRandomUpgrade: LootItem {
+
+	ItemInfo typeOfUpgrade;
+
+	int upgradeTries = 0;
+	void Start() {
+		GameObject [] vs = MainUIHandler.instance .itemContainer .filterItemsByGroup (2, true);
+
+		setRandomUpgrade (vs);
+	}
+
+	void setRandomUpgrade (GameObject [] list) {
+		typeOfUpgrade = list [Random.Range (0, list.Length)].GetComponent<ItemInfo>();
+
+		if (isValidUpgrade ( typeOfUpgrade )) {
+			//if 25 tries still cant find a item we break and selct one of the valid upgrades
+			if (upgradeTries >= 25) {
+				//set the random upgrade to the last valid item we find
+				foreach (GameObject item in list) {
+					ItemInfo item_ = item.GetComponent<ItemInfo> ();
+					if (!isValidUpgrade (item_)) {
+						typeOfUpgrade = item_;
+					}
+				}
+
+				//if we didnt find any valid upgrade, we dont give anything. (this item will be aborted)
+				if (!isValidUpgrade (typeOfUpgrade) ) {
+					Destroy (gameObject);
+				}
+			} else {
+				upgradeTries++;
+				setRandomUpgrade (list);
+			}
+		}
+	}
+
+	bool isValidUpgrade(ItemInfo inf) {
+		return  inf.isMaxLevel() || (inf is ItemInfoAmmo) || inf.forceLevel1 || !inf.canBuyWithCash() || inf.isSpecialItem;
+	}
+
+	public override void onPickup ()
+	{
+		WarehouseHandler.instance.typeOfUpgrade = typeOfUpgrade;
+	}
+}

@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class SpawnBoxPosition : MonoBehaviour {
+
+	public float spawnIntervall;
+	public float spawnIntervallDeviation;
+	public GameObject particleSystemToSpawn;
+
+	private float timer;
+
+	void Start() {
+		timer += spawnIntervall *= 0.7f;
+	}
+
+	void Update() {
+		timer += Time.deltaTime;
+
+		if (timer >= spawnIntervall+ spawnIntervallDeviation && WarehouseHandler.instance.timeLeft > 0) {
+			WarehouseHandler.instance.startTimer = true;
+			timer = 0;
+
+			Vector3 pos = new Vector3 (Random.Range (-4f, 4f), Random.Range (0f, 2f), 0);
+			GameObject p_ = Instantiate ( WarehouseHandler.instance.getRandomCrate () , transform.position + pos, Quaternion.identity) as GameObject;
+			p_.GetComponent<Rigidbody2D> ().AddForce (new Vector2 (Random.Range (-60f, 60f), 50), ForceMode2D.Impulse);
+
+            if (!PFGameHandler.instance.powersaveMode) {
+                GameObject g = Instantiate (particleSystemToSpawn, transform.position + pos, Quaternion.identity);
+                Destroy(g, 5);
+            }
+            spawnIntervallDeviation = Random.Range(-spawnIntervallDeviation, spawnIntervallDeviation);
+		}
+	}
+}

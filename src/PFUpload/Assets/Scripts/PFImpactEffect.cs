@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class PFImpactEffect : MonoBehaviour
+{
+    public float duration;
+    public float offset;
+}

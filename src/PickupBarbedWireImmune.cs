@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class PickupBarbedWireImmune : PickupBase {
+
+	public override void onActivated ()
+	{
+		PFGameHandler.instance.playerHP.barbedWireImmune = true;
+	}
+
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class PickupInstantiate : PickupBase {
+
+	public GameObject objectToSpawn;
+	public float timer;
+	public Vector3 offset;
+
+	public override void onActivated ()
+	{
+		GameObject go = Instantiate(objectToSpawn, PFGameHandler.instance.player.transform.GetChild(0)) as GameObject;
+		if(timer > 0){
+			Destroy(go, timer);
+		}
+		go.transform.localPosition = offset;
+	}
+
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+[ExecuteInEditMode]
+public class DestroyOnSpawn : MonoBehaviour {
+	// Use this for initialization
+	void Start () {
+		DestroyImmediate (gameObject);
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class UIItemCharacter : ItemInfo
+{
+    [Header("Character Specific")]
+	public int characterID;
+	public GameObject linkedCharacter;
+}

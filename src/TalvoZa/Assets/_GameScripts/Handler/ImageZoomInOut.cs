@@ -1,0 +1,34 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.EventSystems;
+
+public class ImageZoomInOut : MonoBehaviour
+{
+	public float maxSize;
+	public float minSize;
+	public float speed;
+
+
+	void OnEnable()
+    {
+		transform.localScale = Vector3.one;
+		StartCoroutine(irator());
+	}
+
+	void OnDisable()
+    {
+		StopAllCoroutines();
+		transform.localScale = Vector3.one;
+	}
+
+	IEnumerator irator()
+    {
+		float size = minSize;
+		while(true)
+        {
+			size = minSize + Mathf.Cos(Time.time * speed) * (maxSize - minSize);
+			transform.localScale = Vector3.one * size;
+			yield return null;
+		}
+	}
+}
