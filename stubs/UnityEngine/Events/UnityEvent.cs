@@ -1,0 +1,36 @@
+// Stand-in for the Unity engine (UnityEngine.Events): UnityEvent calls its listeners in the order they were added.
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+	public delegate void UnityAction();
+
+	[System.Serializable]
+	public class UnityEvent
+	{
+		private readonly List<UnityAction> listeners = new List<UnityAction>();
+
+		public void AddListener(UnityAction call)
+		{
+			listeners.Add(call);
+		}
+
+		public void RemoveListener(UnityAction call)
+		{
+			listeners.Remove(call);
+		}
+
+		public void RemoveAllListeners()
+		{
+			listeners.Clear();
+		}
+
+		public void Invoke()
+		{
+			foreach (UnityAction listener in listeners.ToArray())
+			{
+				listener();
+			}
+		}
+	}
+}
