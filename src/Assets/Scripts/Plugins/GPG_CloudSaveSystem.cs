@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using System.IO;
 using GooglePlayGames;
 using GooglePlayGames.BasicApi;
 using GooglePlayGames.BasicApi.SavedGame;
@@ -16,7 +17,9 @@ public class GPG_CloudSaveSystem : MonoBehaviour
 	private bool isSaving;
 
 	void Awake() {
-		instance = this;
+		if (!instance) {
+			instance = this;
+		}
 	}
 
 	public void SaveToCloud() {
@@ -61,7 +64,8 @@ public class GPG_CloudSaveSystem : MonoBehaviour
 
 		ISavedGameClient savedGameClient = PlayGamesPlatform.Instance.SavedGame;
 		if (isSaving) {
-			byte[] data = PFSaveData.instance.getFileData();
+			PFSaveData.instance.writeDataToDisk();
+			byte[] data = File.ReadAllBytes(PFSaveData.filePath);
 			SavedGameMetadataUpdate update = new SavedGameMetadataUpdate.Builder().Build();
 			savedGameClient.CommitUpdate(game, update, data, OnSavedGameWritten);
 		} else {
@@ -86,7 +90,8 @@ public class GPG_CloudSaveSystem : MonoBehaviour
 			MainUIHandler.instance.showPopup(2f, "There is no cloud save yet!");
 			return;
 		}
-		PFSaveData.instance.setFileData(data);
+		File.WriteAllBytes(PFSaveData.filePath, data);
+		PFSaveData.reload();
 		SceneManager.LoadScene("Menu");
 	}
 }
