@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using System;
 using Random = UnityEngine.Random;
-using PathologicalGames;
 
 public class ButtonHandler : MonoBehaviour {
     public AudioClip clip;

@@ -61,12 +61,12 @@ public class SelectWeaponList : MonoBehaviour
 
 	private void OnEnable()
 	{
-		ButtonEvent.OnButtonPressed = (ButtonEvent.ButtonPressed)Delegate.Combine(ButtonEvent.OnButtonPressed, new ButtonEvent.ButtonPressed(handleButtonPress));
+		ButtonEvent.OnButtonPressed += handleButtonPress;
 	}
 
 	private void OnDisable()
 	{
-		ButtonEvent.OnButtonPressed = (ButtonEvent.ButtonPressed)Delegate.Remove(ButtonEvent.OnButtonPressed, new ButtonEvent.ButtonPressed(handleButtonPress));
+		ButtonEvent.OnButtonPressed -= handleButtonPress;
 		destroyAllChildren(contentNormalWeapons);
 		destroyAllChildren(contentAmmoWeapons);
 		destroyAllChildren(contentSpecialWeapons);

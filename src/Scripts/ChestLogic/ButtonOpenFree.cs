@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using TelbeZo.Utilities.Extensions;
 using UnityEngine;
 using UnityEngine.UI;
 using Random = UnityEngine.Random;

@@ -54,7 +54,7 @@ public class CharacterAnimations : MonoBehaviour {
 			}
 		}
 		// character not on platform, but on ground
-		else if(this.charMovement.physicsState == PFCharacterMovement.PHYS_STATE.PHYS_Running) {			
+		else if(this.charMovement.physicsState == PFCharacterMovement.PHYS_STATE.PHYS_Walking) {			
 			// check if enougn running
 			if(Mathf.Abs(this.rb2d.velocity.x) > 0.1f && this.state_name_running != string.Empty) {
 				this.anim.SetBool(this.state_name_running, true);

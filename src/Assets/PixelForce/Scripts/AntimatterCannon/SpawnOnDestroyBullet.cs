@@ -13,7 +13,7 @@ public class SpawnOnDestroyBullet : SpawnOnDestroy
 	}
 	private void OnDestroy()
 	{
-		if (!Death.isApplicationQuitting)
+		if (!isApplicationQuitting)
 		{
 			foreach (SpawnOnDestroy.SpawnInfo spawnInfo in this.spawnInfos)
 			{
