@@ -1,0 +1,24 @@
+// Stand-in for the Unity engine (UnityEngine): small enums of the engine (Space, SendMessageOptions, HideFlags).
+using System;
+
+namespace UnityEngine
+{
+	public enum Space
+	{
+		World = 0,
+		Self = 1
+	}
+
+	public enum SendMessageOptions
+	{
+		RequireReceiver = 0,
+		DontRequireReceiver = 1
+	}
+
+	[Flags]
+	public enum HideFlags
+	{
+		None = 0,
+		DontSaveInEditor = 4
+	}
+}
