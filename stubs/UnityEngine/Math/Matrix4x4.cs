@@ -172,15 +172,6 @@ namespace UnityEngine
 				m20 * point.x + m21 * point.y + m22 * point.z + m23);
 		}
 
-		// Direction transform: no translation.
-		public Vector3 MultiplyVector(Vector3 vector)
-		{
-			return new Vector3(
-				m00 * vector.x + m01 * vector.y + m02 * vector.z,
-				m10 * vector.x + m11 * vector.y + m12 * vector.z,
-				m20 * vector.x + m21 * vector.y + m22 * vector.z);
-		}
-
 		public static Matrix4x4 operator *(Matrix4x4 lhs, Matrix4x4 rhs)
 		{
 			Matrix4x4 result = new Matrix4x4();

@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): rotation quaternion; Euler angles in Unity's order (z, then x, then y), degrees.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -268,11 +267,6 @@ namespace UnityEngine
 		public static bool operator !=(Quaternion a, Quaternion b)
 		{
 			return !(a == b);
-		}
-
-		public override string ToString()
-		{
-			return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w);
 		}
 	}
 }

@@ -16,11 +16,6 @@ namespace UnityEngine
 			m_Height = height;
 		}
 
-		public Rect(Vector2 position, Vector2 size)
-			: this(position.x, position.y, size.x, size.y)
-		{
-		}
-
 		public float x { get { return m_XMin; } set { m_XMin = value; } }
 		public float y { get { return m_YMin; } set { m_YMin = value; } }
 		public float width { get { return m_Width; } set { m_Width = value; } }
@@ -31,11 +26,8 @@ namespace UnityEngine
 		public float xMax { get { return m_XMin + m_Width; } }
 		public float yMax { get { return m_YMin + m_Height; } }
 
-		public Vector2 position { get { return new Vector2(m_XMin, m_YMin); } }
 		public Vector2 size { get { return new Vector2(m_Width, m_Height); } }
 		public Vector2 center { get { return new Vector2(m_XMin + m_Width / 2f, m_YMin + m_Height / 2f); } }
-		public Vector2 min { get { return new Vector2(xMin, yMin); } }
-		public Vector2 max { get { return new Vector2(xMax, yMax); } }
 
 		// The minimum edges are inside, the maximum edges are not.
 		public bool Contains(Vector2 point)
