@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): Application; OpenURL and Quit are recorded for the host.
+// Stand-in for the Unity engine (UnityEngine): Application; OpenURL and Quit are recorded for the host; Quit sends OnApplicationQuit at the end of the frame.
 using System.IO;
 
 namespace UnityEngine
@@ -24,7 +24,7 @@ namespace UnityEngine
 
 		public static void Quit()
 		{
-			EngineHost.QuitRequested = true;
+			EngineHost.RequestQuit();
 		}
 	}
 }

@@ -110,6 +110,16 @@ namespace UnityEngine
 			}
 		}
 
+		// To every script on an active object (enabled or not), as Unity sends OnApplicationPause/OnApplicationQuit.
+		private static void SendToAll(string message, object arg)
+		{
+			foreach (MonoBehaviour behaviour in Ordered())
+			{
+				if (!behaviour.destroyed && behaviour.gameObject.activeInHierarchy)
+					Send(behaviour, message, arg);
+			}
+		}
+
 		// Awake (once) and OnEnable, when the component's object is active in the hierarchy.
 		internal static void Wake(Component component)
 		{

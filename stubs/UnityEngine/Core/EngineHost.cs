@@ -20,12 +20,13 @@ namespace UnityEngine
 
 		private static readonly List<SceneEntry> s_Scenes = new List<SceneEntry>();
 		private static SceneEntry s_PendingScene;
+		private static bool s_QuitPending;
 		internal static Scene activeScene;
 
 		public static readonly List<string> Logs = new List<string>();
 		public static readonly List<Exception> Exceptions = new List<Exception>();
 		public static readonly List<string> OpenedUrls = new List<string>();
-		public static bool QuitRequested { get; internal set; }
+		public static bool QuitRequested { get; private set; }
 		public static string DataPath { get; set; } = Path.Combine(Path.GetTempPath(), "PixelForce");
 		public static Vector3 mousePosition { get; set; }
 
@@ -153,6 +154,19 @@ namespace UnityEngine
 			SceneManager.RaiseSceneLoaded(activeScene);
 		}
 
+		// The app goes to the background (true) or comes back (false): OnApplicationPause(paused) to every script.
+		public static void SetPaused(bool paused)
+		{
+			SendToAll("OnApplicationPause", paused);
+		}
+
+		// Application.Quit: OnApplicationQuit to every script at the end of the frame.
+		internal static void RequestQuit()
+		{
+			QuitRequested = true;
+			s_QuitPending = true;
+		}
+
 		public static void StepSeconds(float seconds)
 		{
 			Step((int)Math.Ceiling(seconds / FrameTime - 1e-4));
@@ -210,6 +224,11 @@ namespace UnityEngine
 			RunDestroys();
 			Compact();
 			Input.EndFrame();
+			if (s_QuitPending)
+			{
+				s_QuitPending = false;
+				SendToAll("OnApplicationQuit", null);
+			}
 			if (s_PendingScene != null)
 			{
 				try
@@ -244,6 +263,7 @@ namespace UnityEngine
 			Exceptions.Clear();
 			OpenedUrls.Clear();
 			QuitRequested = false;
+			s_QuitPending = false;
 			Physics2D.ResetState();
 		}
 	}

@@ -17,7 +17,7 @@ namespace UnityEngine
 			get
 			{
 				Component component = this as Component;
-				return component != null ? component.gameObject.name : m_Name;
+				return (object)component != null && (object)component.gameObject != null ? component.gameObject.name : m_Name;
 			}
 			set
 			{
