@@ -184,7 +184,6 @@ namespace UnityEngine
 			Time.unscaledDeltaTime = FrameTime;
 			Time.s_DeltaTime = FrameTime * Time.timeScale;
 			Time.s_Time += Time.s_DeltaTime;
-			Time.s_UnscaledTime += FrameTime;
 
 			RunStarts();
 

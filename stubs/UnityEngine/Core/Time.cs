@@ -4,14 +4,12 @@ namespace UnityEngine
 	public static class Time
 	{
 		internal static double s_Time;
-		internal static double s_UnscaledTime;
 		internal static double s_FixedAccumulator;
 		internal static double levelStartTime;
 		internal static float s_DeltaTime;
 		internal static bool inFixedStep;
 
 		public static float time { get { return (float)s_Time; } }
-		public static float unscaledTime { get { return (float)s_UnscaledTime; } }
 		public static float timeSinceLevelLoad { get { return (float)(s_Time - levelStartTime); } }
 		// Inside FixedUpdate, deltaTime is the fixed step (as in Unity).
 		public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : s_DeltaTime; } }
@@ -23,7 +21,6 @@ namespace UnityEngine
 		internal static void Clear()
 		{
 			s_Time = 0;
-			s_UnscaledTime = 0;
 			s_FixedAccumulator = 0;
 			levelStartTime = 0;
 			s_DeltaTime = 0f;
