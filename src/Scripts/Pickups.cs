@@ -54,7 +54,7 @@ public class Pickups : MonoBehaviour {
 				PFGameHandler.instance.playerHP.ApplyHeal(amount,this.gameObject);
 				break;
 			case PickupType.AMMO:
-				WeaponBullet weap = (WeaponBullet)PFGameHandler.instance.player.getPrimaryWeapon ();
+				WeaponBullet weap = PFGameHandler.instance.player.getPrimaryWeapon () as WeaponBullet;
 				if(weap != null){
 					if(weap.identifier == "cbow"){
 						weap.Ammo += this.ammoCbowAmount;
