@@ -12,7 +12,7 @@ public class ItemThrowable : ItemDamage
     // Use this for initialization
     void Start()
     {
-
+        calculateCooldown();
     }
 
     public override void Use(PFCharacterMovement movementComponent)

@@ -36,6 +36,7 @@ public class WeaponLaser : Weapon
 
 	public void Start()
 	{
+		calculateCooldown();
 		line = GetComponent<LineRenderer>();
 		if (holder.tag == "Player")
 		{
@@ -101,7 +102,7 @@ public class WeaponLaser : Weapon
 
 			hp = hit.collider.GetComponent<Hitpoints>();
 			if (hp != null)
-				hp.ApplyDamage(baseDamage, gameObject);
+				hp.ApplyDamage(GetDamage(), gameObject);
 
 			energy -= energyReductionAmount;
 

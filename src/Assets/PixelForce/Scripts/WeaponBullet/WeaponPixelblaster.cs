@@ -9,6 +9,7 @@ public class WeaponPixelblaster : WeaponBullet
 
 	void Start()
 	{
+		calculateCooldown();
 		Ammo = SaveKeys.getPixelCoins();
 	}
 
