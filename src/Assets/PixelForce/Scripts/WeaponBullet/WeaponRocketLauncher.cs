@@ -25,7 +25,7 @@ public class WeaponRocketLauncher : WeaponBullet
         }
 
         explScript.dmg = GetDamage();
-        missileScript.friendly = true;
+        missileScript.friendly = holder.tag == "Player";
 
 		UnityEngine.Object.Instantiate(spawned, muzzle.position, muzzle.rotation);
 	}
