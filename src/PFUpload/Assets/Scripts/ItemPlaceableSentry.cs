@@ -63,7 +63,7 @@ public class ItemPlaceableSentry : ItemDamage
             Sentry comp = sentry.GetComponentInChildren<Sentry>();
             comp.shootCooldown = GetShootCooldown();
             comp.rotationSpeed = getRotationSpeed();
-            comp.damage = (int) getDamage();
+            comp.damage = getDamage();
             comp.transform.eulerAngles = new Vector3(0, 0, holder.transform.eulerAngles.y);
         }
     }
