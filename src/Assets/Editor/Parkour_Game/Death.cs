@@ -20,11 +20,17 @@ public class Death : MonoBehaviour
     private Collider2D coll;
     private Rigidbody2D rb2d;
     private SpriteRenderer sprite;
+    private bool dead;
 
     public event EventHandler<DeathEventArgs> DeathEvent;
 
     protected virtual void OnDeathEvent(GameObject killer)
     {
+        if (dead)
+        {
+            return;
+        }
+        dead = true;
         CancelInvoke("OnDeathEvent");
 
          if(coll)
