@@ -3,12 +3,13 @@ using System.Collections.Generic;
 
 public abstract class PFInput{
 	private static PFInput instance;
+	private static GameObject eventSystem;
 	public static bool enabled = true;
 	public static PFInput getInstance(){
-		if (instance == null) {
+		if (instance == null || eventSystem == null) {
 			instance = new PFInputMobile();
 			GameObject guiObj = GameObject.Find ("GUIIngame(Clone)");
-			GameObject eventSystem = new GameObject("EventSystem");
+			eventSystem = new GameObject("EventSystem");
 			eventSystem.AddComponent<UnityEngine.EventSystems.EventSystem>();
 			UnityEngine.EventSystems.TouchInputModule tim = eventSystem.AddComponent<UnityEngine.EventSystems.TouchInputModule>();
 			tim.forceModuleActive = true;
