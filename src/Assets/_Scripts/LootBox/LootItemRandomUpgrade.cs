@@ -26,7 +26,7 @@ public class LootItemRandomUpgrade: LootItem {
 				}
 
 				//if we didnt find any valid upgrade, we dont give anything. (this item will be aborted)
-				if (!isValidUpgrade (typeOfUpgrade) ) {
+				if (isValidUpgrade (typeOfUpgrade) ) {
 					Destroy (gameObject);
 				}
 			} else {
