@@ -48,7 +48,7 @@ public class UIComeFromDirection : UIEffectBase {
 				distance = rect.anchoredPosition-pos;
 				distance *= -1;
 			}
-			rect.anchoredPosition += distance*speed*Time.deltaTime;
+			rect.anchoredPosition = Vector2.MoveTowards(rect.anchoredPosition, pos, distance.magnitude*speed*Time.deltaTime);
 			yield return null;
 		}
 		rect.anchoredPosition = pos;
