@@ -31,6 +31,7 @@ public class MainUIHandler : MonoBehaviour {
 		}else if (instance != this)
 		{
 			Destroy(this.gameObject);
+			return;
 		}
 
 		itemContainer = GetComponent<ItemContainer>();
