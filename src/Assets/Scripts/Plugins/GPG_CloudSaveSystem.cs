@@ -92,6 +92,8 @@ public class GPG_CloudSaveSystem : MonoBehaviour
 		}
 		File.WriteAllBytes(PFSaveData.filePath, data);
 		PFSaveData.reload();
+		PFGameHandler.instance.statistikObject.LoadStatisticValues();
+		PFGameHandler.instance.globalDifficulty = Mathf.Max(1f, PFSaveData.instance.getValue<float>("globalDifficulty"));
 		SceneManager.LoadScene("Menu");
 	}
 }
