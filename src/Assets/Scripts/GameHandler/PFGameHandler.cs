@@ -158,6 +158,11 @@ public class PFGameHandler : MonoBehaviour
 		if (scene.name == SCENE_MENU)
 		{
 			levelType = LEVELTYPE.MENU;
+			// Levelflagge vom letzten Level (DontDestroyOnLoad) entfernen, wenn es ohne ButtonHandler.closeLevel verlassen wurde
+			if (currentLevel)
+			{
+				Destroy(currentLevel.gameObject);
+			}
 			return;
 		}
 
@@ -189,6 +194,13 @@ public class PFGameHandler : MonoBehaviour
 		ZoomAmount = 0f;
 		PFInput.enabled = true;
 
+		// Ziele zählen, bevor das GUI (SmallObjectiveInfos) sie anzeigt
+		if (isInLevel() && currentLevel && scene.name == currentLevel.levelName)
+		{
+			currentLevel.OnLevelStart();
+			checkObjectives = true;
+		}
+
 		// GUI vor dem Spieler erstellen, damit UIAmmoHandler.Start vor PFCharacterController.Start läuft
 		if (guiIngamePrefab)
 		{
@@ -211,11 +223,6 @@ public class PFGameHandler : MonoBehaviour
 			cameraFollow = ingameCamera.GetComponent<CameraFollow>();
 		}
 
-		if (isInLevel() && currentLevel && scene.name == currentLevel.levelName)
-		{
-			currentLevel.OnLevelStart();
-			checkObjectives = true;
-		}
 		levelRunning = true;
 
 		if (player && onPlayerSpawned != null)
