@@ -17,6 +17,7 @@ public class WarehouseStartInfos : MonoBehaviour {
     const float updateInterval = 43200;//12 hours in seconds
     int warehouseReduces;
     TimeSpan t;
+    Action<AdFinishedEventArgs> adFinished;
 
     public void applyStartInfos() {
 		LoadoutInfos.instance.SaveLoadout ();
@@ -33,7 +34,7 @@ public class WarehouseStartInfos : MonoBehaviour {
         lastPlayedTimeTicks = PFSaveData.instance.getValue<long>("warehouseTime");
 
 
-        Vungle.onAdFinishedEvent += ( AdFinishedEventArgs args) => {
+        adFinished = ( AdFinishedEventArgs args) => {
             if (args.IsCompletedView) {
 				//decrease wait time by 2 hours
                 lastPlayedTimeTicks -= 2 * 3600 * 10000000L;
@@ -44,8 +45,13 @@ public class WarehouseStartInfos : MonoBehaviour {
 				PluginAnalytics.WareHouseAdFinished ();
 			}
         };
+        Vungle.onAdFinishedEvent += adFinished;
 
         StartCoroutine(updateTimer());
+    }
+
+    void OnDisable() {
+        Vungle.onAdFinishedEvent -= adFinished;
     }
 
     IEnumerator updateTimer() {
