@@ -65,7 +65,7 @@ public class WeaponStats : MonoBehaviour
 				{
 					damage *= 3f;
 				}
-				damagePerSecond = damage / modification.oldWeapon.cooldown * modification.getCooldownPerc();
+				damagePerSecond = damage / (modification.oldWeapon.cooldown * modification.getCooldownPerc());
 				fireRate = modification.oldWeapon.cooldown * modification.getCooldownPerc();
 				accuracy = 1f / (modification.oldWeapon.sprayValue * modification.getAccPerc());
 				ammo = (int)((float)modification.oldWeapon.maxAmmo * modification.getAmmoPerc());
