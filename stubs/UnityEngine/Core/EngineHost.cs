@@ -253,6 +253,7 @@ namespace UnityEngine
 			s_Pending.Clear();
 			s_DeferDepth = 0;
 			s_PendingScene = null;
+			SceneManager.Clear();
 			activeScene = new Scene();
 			Time.Clear();
 			Input.Clear();

@@ -27,6 +27,12 @@ namespace UnityEngine.SceneManagement
 	{
 		public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
 
+		// EngineHost.Reset: a new session starts without the handlers of the objects it destroyed silently
+		internal static void Clear()
+		{
+			sceneLoaded = null;
+		}
+
 		internal static void RaiseSceneLoaded(Scene scene)
 		{
 			try
