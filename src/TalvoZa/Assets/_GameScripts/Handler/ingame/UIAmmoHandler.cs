@@ -22,11 +22,11 @@ public class UIAmmoHandler : MonoBehaviour
 
     public void setWeapons()
     {
-        primaryWeapon = (WeaponBullet)PFGameHandler.instance.player.getPrimaryWeapon();
-        secondaryWeapon = (WeaponBullet)PFGameHandler.instance.player.getSecondaryWeapon();
+        primaryWeapon = PFGameHandler.instance.player.getPrimaryWeapon() as WeaponBullet;
+        secondaryWeapon = PFGameHandler.instance.player.getSecondaryWeapon() as WeaponBullet;
         item = PFGameHandler.instance.player.getItem();
-        imgPrimary.sprite = primaryWeapon.GetComponent<SpriteRenderer>().sprite;
-        imgSecondary.sprite = secondaryWeapon.GetComponent<SpriteRenderer>().sprite;
+        imgPrimary.sprite = PFGameHandler.instance.player.getPrimaryWeapon().GetComponent<SpriteRenderer>().sprite;
+        imgSecondary.sprite = PFGameHandler.instance.player.getSecondaryWeapon().GetComponent<SpriteRenderer>().sprite;
         imgItem.sprite = ((Item)item).gameObject.GetComponent<SpriteRenderer>().sprite;
 
     }
@@ -41,7 +41,7 @@ public class UIAmmoHandler : MonoBehaviour
             {
                 ammoSecondary.text = "inf";
             }
-            else
+            else if (secondaryWeapon)
             {
                 ammoSecondary.text = string.Empty + secondaryWeapon.Ammo;
             }
