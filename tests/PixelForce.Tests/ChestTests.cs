@@ -42,6 +42,7 @@ public class ChestTests
 		EngineHost.Step(2);
 		float damage = container.baseModifications[expected.parentModification].minDMGPerc * 1.5f;
 		Assert.Equal(damage, PFGameHandler.instance.player.getPrimaryWeapon().baseDamage, 4);
+		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	[Fact]

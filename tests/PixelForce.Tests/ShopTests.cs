@@ -29,6 +29,7 @@ public class ShopTests
 		list.buttonBuyCash.OnPointerClick(null);
 		Assert.Equal(50, SaveKeys.getCash());
 		Assert.Equal(2, SaveKeys.getItemLevel(revolver.GetComponent<Item>()));
+		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	[Fact]

@@ -37,6 +37,7 @@ public class WarehouseTests
 		Assert.False(PFGameHandler.instance.tmpGuiIngameObject.activeSelf);
 		Assert.True(run.animator.GetBool("Done"));
 		Assert.True(PFGameHandler.instance.isInMenu());
+		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	[Fact]
