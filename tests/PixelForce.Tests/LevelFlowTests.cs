@@ -16,6 +16,7 @@ public class LevelFlowTests
 		LevelInfo level = game.currentLevel;
 		// one hit fails "Don't take damage": main and time objective give 2 stars, 100$ + 50$
 		game.playerHP.ApplyDamage(0.5f, level.gameObject);
+		level.saveStringUnlock = "unlockedByLevel1";
 
 		Assert.True(Game.PlayLevel());
 		LevelCompleteHandler complete = Game.LevelCompletePanel().GetComponent<LevelCompleteHandler>();
@@ -29,6 +30,7 @@ public class LevelFlowTests
 		Assert.False(level);
 		PFSaveData.reload();
 		Assert.Equal(2, PFSaveData.instance.getValue<int>("lvl" + Game.LevelScene + "_stars"));
+		Assert.True(PFSaveData.instance.getValue<bool>("unlockedByLevel1"));
 		Assert.Equal(150, SaveKeys.getCash());
 		Assert.Equal(2, PFSaveData.instance.getValue<int>("totalEnemiesKilled"));
 		Assert.Equal(1, PFSaveData.instance.getValue<int>("totalLevelsCompleted"));
