@@ -54,5 +54,6 @@ public class PickupHandler : MonoBehaviour {
         activePickups.Clear();
         activePickupsBullet.Clear();
         PickupPosition.spawnedPickups.Clear();
+        ArenaPickupSpawn.spawnedPickups.Clear();
     }
 }
