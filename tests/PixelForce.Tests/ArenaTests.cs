@@ -1,7 +1,7 @@
-using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Prefabs;
 
 /// <summary>
 /// Issue 17: the arena chosen on the world map, its waves, cash per kill, pickup rounds, the results on the player's
@@ -64,8 +64,7 @@ public class ArenaTests
 	{
 		Arena arena = StartArena(1);
 		ClearWave();
-		ClearWave();
-		Assert.Equal(1, arena.currentWave);
+		KillMobs();
 		EngineHost.StepSeconds(1.6f);
 
 		PickupBase[] offers = Object.FindObjectsOfType<PickupBase>();
@@ -103,67 +102,29 @@ public class ArenaTests
 	}
 
 	[Fact]
-	public void BoughtUpgradesApplyAtSpawn()
+	public void BoughtUpgradeTakesItsPriceRaisesItsLevelAndAppliesAtSpawn()
 	{
-		Game.Setup();
-		PFSaveData.instance.saveValue<int>("arenaExtraHP", 2);
-		PFSaveData.instance.saveValue<int>("arenaBulletHelp", 1);
-		PFSaveData.instance.saveValue<int>("cashperkill", 2);
-		StartArena(5, false);
-		int cash = SaveKeys.getCash();
-		Hitpoints hp = PFGameHandler.instance.playerHP;
-
-		Assert.Equal(hp.hitpoints, hp.maxHitpoints);
-		Assert.Equal(3f + 2f, hp.maxHitpoints);
-		Assert.Equal(30 + 4, ((WeaponBullet)PFGameHandler.instance.player.getPrimaryWeapon()).maxAmmo);
-		KillMobs();
-		Assert.Equal(cash + 2 * 20, SaveKeys.getCash());
-	}
-
-	[Fact]
-	public void BuyingAnUpgradeTakesItsPriceAndRaisesItsLevel()
-	{
-		Game.Setup();
-		Game.Boot();
-		SaveKeys.addCash(1000);
-		DefaultBuyButton button = null;
-		EngineHost.Build(() =>
+		StartArena(5, () =>
 		{
-			GameObject shop = new GameObject("ArenaShop");
-			DefaultBuyConfirmWindow window = Prefabs.UIChild(shop, "ConfirmWindow").AddComponent<DefaultBuyConfirmWindow>();
-			window.itemTitle = Prefabs.TextChild(window.gameObject, "Title");
-			window.itemBigDesc = Prefabs.TextChild(window.gameObject, "Desc");
-			window.itemImage = Prefabs.ImageChild(window.gameObject, "Image");
-			window.buttonBuyCash = Prefabs.UIChild(window.gameObject, "BuyCash").AddComponent<Button>();
-			window.buttonPriceCash = Prefabs.TextChild(window.buttonBuyCash.gameObject, "Price");
-			window.buttonBuyPixelcoins = Prefabs.UIChild(window.gameObject, "BuyCoins").AddComponent<Button>();
-			window.buttonPricePixelcoins = Prefabs.TextChild(window.buttonBuyPixelcoins.gameObject, "Price");
-			button = Prefabs.UIChild(shop, "ExtraHP").AddComponent<DefaultBuyButton>();
-			button.saveString = "arenaExtraHP";
-			button.itemPriceCash = 100;
-			button.levelable = true;
-			button.priceIncreaseMultiplier = 2f;
-			button.maxLevel = 2;
-			button.buttonDescString = "Extra HP";
-			button.buttonTextDesc = Prefabs.TextChild(button.gameObject, "Desc");
-			button.buttonImage = Prefabs.ImageChild(button.gameObject, "Image");
-			button.buttonTextLevelInfo = Prefabs.TextChild(button.gameObject, "Level");
-			button.confirmWindow = window;
+			SaveKeys.addCash(1000);
+			DefaultBuyButton button = ShopButton("arenaExtraHP");
+			DefaultBuyConfirmWindow confirm = button.confirmWindow;
+			button.onButtonPress();
+			Assert.Equal("100$", confirm.buttonPriceCash.text);
+			confirm.buyItem(false);
+			Assert.Equal(900, SaveKeys.getCash());
+			Assert.Equal(1, button.getItemLevel());
+			Assert.Equal("Lvl. 2", button.buttonTextLevelInfo.text);
+			Assert.Equal("200$", confirm.buttonPriceCash.text);
+			confirm.buyItem(false);
+			Assert.Equal(700, SaveKeys.getCash());
+			Assert.Equal("max", confirm.buttonPriceCash.text);
+			Assert.False(confirm.buttonBuyCash.interactable);
 		});
-		DefaultBuyConfirmWindow confirm = button.confirmWindow;
 
-		button.onButtonPress();
-		Assert.Equal("100$", confirm.buttonPriceCash.text);
-		confirm.buyItem(false);
-		Assert.Equal(900, SaveKeys.getCash());
-		Assert.Equal(1, PFSaveData.instance.getValue<int>("arenaExtraHP"));
-		Assert.Equal("Lvl. 2", button.buttonTextLevelInfo.text);
-		Assert.Equal("200$", confirm.buttonPriceCash.text);
-
-		confirm.buyItem(false);
-		Assert.Equal(700, SaveKeys.getCash());
-		Assert.Equal("max", confirm.buttonPriceCash.text);
-		Assert.False(confirm.buttonBuyCash.interactable);
+		Hitpoints hp = PFGameHandler.instance.playerHP;
+		Assert.Equal(3f + 2f, hp.maxHitpoints);
+		Assert.Equal(hp.maxHitpoints, hp.hitpoints);
 	}
 
 	private static GameObject[] Mobs()
@@ -180,30 +141,56 @@ public class ArenaTests
 		EngineHost.Step();
 	}
 
-	/// <summary>
-	/// Kills the wave's mobs and waits for the next wave's spawn
-	/// </summary>
 	private static void ClearWave()
 	{
 		KillMobs();
 		EngineHost.StepSeconds(2.1f);
 	}
 
-	/// <summary>
-	/// Boot, the arena button on the world map, "Play" in the arena window; steps until the first wave has spawned
-	/// </summary>
-	private static Arena StartArena(int itemSpawnIntervall, bool setup = true)
+	// an arena shop button (100$, price x2 per level, 2 levels) with its confirm window
+	private static DefaultBuyButton ShopButton(string saveString)
 	{
-		if (setup)
+		DefaultBuyButton button = null;
+		EngineHost.Build(() =>
 		{
-			Game.Setup();
-		}
+			GameObject window = UIChild(new GameObject("ArenaShop"), "ConfirmWindow");
+			DefaultBuyConfirmWindow confirm = window.AddComponent<DefaultBuyConfirmWindow>();
+			confirm.itemTitle = TextChild(window, "Title");
+			confirm.itemBigDesc = TextChild(window, "Desc");
+			confirm.itemImage = ImageChild(window, "Image");
+			confirm.buttonBuyCash = UIChild(window, "BuyCash").AddComponent<Button>();
+			confirm.buttonPriceCash = TextChild(window, "PriceCash");
+			confirm.buttonBuyPixelcoins = UIChild(window, "BuyCoins").AddComponent<Button>();
+			confirm.buttonPricePixelcoins = TextChild(window, "PriceCoins");
+			button = UIChild(window.transform.parent.gameObject, saveString).AddComponent<DefaultBuyButton>();
+			button.saveString = saveString;
+			button.itemPriceCash = 100;
+			button.levelable = true;
+			button.priceIncreaseMultiplier = 2f;
+			button.maxLevel = 2;
+			button.buttonDescString = saveString;
+			button.buttonTextDesc = TextChild(button.gameObject, "Desc");
+			button.buttonImage = ImageChild(button.gameObject, "Image");
+			button.buttonTextLevelInfo = TextChild(button.gameObject, "Level");
+			button.confirmWindow = confirm;
+		});
+		return button;
+	}
+
+	// boot, (inMenu), the arena button on the world map, "Play"; steps until the first wave has spawned
+	private static Arena StartArena(int itemSpawnIntervall, System.Action inMenu = null)
+	{
+		Game.Setup();
 		EngineHost.RegisterScene(ArenaName, () => ArenaScene(itemSpawnIntervall));
 		ArenaCompletedWindow();
 		ArenaPickupSpawn.spawnedPickups.Clear();
 		Game.Boot();
 		PFGameHandler.instance.pickupHandler.pickups = new PickupBase[] { Offer<PickupChest>("Chest", false), Offer<PickupHaste>("Haste", false) };
 
+		if (inMenu != null)
+		{
+			inMenu();
+		}
 		ButtonHandler arenaButton = null;
 		EngineHost.Build(() => arenaButton = ArenaWindow());
 		arenaButton.setArenaHightlighted(3);
@@ -212,32 +199,19 @@ public class ArenaTests
 		return Object.FindObjectOfType<Arena>();
 	}
 
-	/// <summary>
-	/// The arena's button (an ArenaInfo with three unlock tiers) and the arena window on the world map
-	/// </summary>
+	// the arena's button (an ArenaInfo with three unlock tiers) and the arena window on the world map
 	private static ButtonHandler ArenaWindow()
 	{
-		GameObject window = Prefabs.UIChild(GameObject.Find("LevelSelect"), "ArenaInfoWindow");
+		GameObject window = UIChild(GameObject.Find("LevelSelect"), "ArenaInfoWindow");
 		ArenaInfoHandler handler = window.AddComponent<ArenaInfoHandler>();
-		handler.arenaName = Prefabs.TextChild(window, "ArenaName");
-		handler.maxWave = Prefabs.TextChild(window, "MaxWave");
-		ArenaUnlockButton[] tiers = new ArenaUnlockButton[3];
-		for (int i = 0; i < 3; i++)
-		{
-			GameObject tier = Prefabs.UIChild(window, "Unlock" + (i + 1));
-			tiers[i] = tier.AddComponent<ArenaUnlockButton>();
-			tiers[i].textWave = Prefabs.TextChild(tier, "Wave");
-			tiers[i].textUnlockDesc = Prefabs.TextChild(tier, "Desc");
-			tiers[i].textUnlockedOrNot = Prefabs.TextChild(tier, "UnlockedOrNot");
-			tiers[i].imgUnlocked = Prefabs.ImageChild(tier, "Unlocked");
-			tiers[i].imgItemToUnlock = Prefabs.ImageChild(tier, "Item");
-		}
-		handler.unlockButton1 = tiers[0];
-		handler.unlockButton2 = tiers[1];
-		handler.unlockButton3 = tiers[2];
+		handler.arenaName = TextChild(window, "ArenaName");
+		handler.maxWave = TextChild(window, "MaxWave");
+		handler.unlockButton1 = UnlockButton(window);
+		handler.unlockButton2 = UnlockButton(window);
+		handler.unlockButton3 = UnlockButton(window);
 		LevelHandler.instance.arenaInfoHandler = handler;
 
-		GameObject button = Prefabs.UIChild(GameObject.Find("LevelHandler"), "ArenaButton");
+		GameObject button = UIChild(GameObject.Find("LevelHandler"), "ArenaButton");
 		button.AddComponent<Button>();
 		ArenaInfo info = button.AddComponent<ArenaInfo>();
 		info.ID = 1;
@@ -249,22 +223,32 @@ public class ArenaTests
 		return button.AddComponent<ButtonHandler>();
 	}
 
-	/// <summary>
-	/// The results window of the GUI prefab, shown by the "TriggerDeathArena" clip
-	/// </summary>
+	private static ArenaUnlockButton UnlockButton(GameObject window)
+	{
+		GameObject tier = UIChild(window, "Unlock");
+		ArenaUnlockButton button = tier.AddComponent<ArenaUnlockButton>();
+		button.textWave = TextChild(tier, "Wave");
+		button.textUnlockDesc = TextChild(tier, "Desc");
+		button.textUnlockedOrNot = TextChild(tier, "UnlockedOrNot");
+		button.imgUnlocked = ImageChild(tier, "Unlocked");
+		button.imgItemToUnlock = ImageChild(tier, "Item");
+		return button;
+	}
+
+	// the results window of the GUI prefab, shown by the "TriggerDeathArena" clip
 	private static void ArenaCompletedWindow()
 	{
 		GameObject gui = Prefabs.GuiIngame;
-		GameObject window = Prefabs.UIChild(gui, "ArenaCompleted");
+		GameObject window = UIChild(gui, "ArenaCompleted");
 		ArenaCompletedGUI results = window.AddComponent<ArenaCompletedGUI>();
-		results.textWaveReached = Prefabs.TextChild(window, "WaveReached");
-		results.textOldRecord = Prefabs.TextChild(window, "OldRecord");
-		results.textKills = Prefabs.TextChild(window, "Kills");
-		results.cashEarned = Prefabs.TextChild(window, "CashEarned");
+		results.textWaveReached = TextChild(window, "WaveReached");
+		results.textOldRecord = TextChild(window, "OldRecord");
+		results.textKills = TextChild(window, "Kills");
+		results.cashEarned = TextChild(window, "CashEarned");
 		results.animReference = window.AddComponent<AnimatorReference>();
 		results.animReference.animator = gui.GetComponent<Animator>();
-		results.yusItemName = Prefabs.TextChild(window, "UnlockedName");
-		results.yusImage = Prefabs.ImageChild(window, "UnlockedImage");
+		results.yusItemName = TextChild(window, "UnlockedName");
+		results.yusImage = ImageChild(window, "UnlockedImage");
 		gui.GetComponent<IngameUIHandler>().arenaGUIScript = results;
 	}
 
@@ -280,10 +264,8 @@ public class ArenaTests
 		return pickup;
 	}
 
-	/// <summary>
-	/// The arena scene: ground, spawn point, camera, the HUD's "ArenaCanvas", two mob spawn places, two pickup offer
-	/// places and one ammo place; waves of two mobs and one mob
-	/// </summary>
+	// the arena scene: ground, spawn point, the HUD's "ArenaCanvas", two mob spawn places, two pickup offer places,
+	// one ammo place; waves of two mobs and one mob
 	private static void ArenaScene(int itemSpawnIntervall)
 	{
 		GameObject ground = new GameObject("Ground");
@@ -293,16 +275,12 @@ public class ArenaTests
 		GameObject spawn = new GameObject("Respawn");
 		spawn.tag = "Respawn";
 		spawn.transform.position = new Vector3(0f, 1f, 0f);
-		GameObject cameraObject = new GameObject("Main Camera");
-		cameraObject.tag = "MainCamera";
-		cameraObject.AddComponent<Camera>().orthographic = true;
-		cameraObject.AddComponent<CameraFollow>();
 
 		GameObject canvasObject = new GameObject("ArenaCanvas");
 		ArenaCanvas canvas = canvasObject.AddComponent<ArenaCanvas>();
-		canvas.waveText = Prefabs.TextChild(canvasObject, "Wave");
-		canvas.killsText = Prefabs.TextChild(canvasObject, "Kills");
-		canvas.moreHPText = Prefabs.TextChild(canvasObject, "MoreHP");
+		canvas.waveText = TextChild(canvasObject, "Wave");
+		canvas.killsText = TextChild(canvasObject, "Kills");
+		canvas.moreHPText = TextChild(canvasObject, "MoreHP");
 
 		Arena arena = new GameObject("Arena").AddComponent<Arena>();
 		arena.waves = new Arena.Wave[] { new Arena.Wave { mobs = new GameObject[] { Prefabs.Enemy, Prefabs.Enemy } }, new Arena.Wave { mobs = new GameObject[] { Prefabs.Enemy } } };

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Prefabs;
 
 /// <summary>
 /// Issue 16: pickups placed by a marker, collected by the player, their effects on the player and on every player
@@ -229,7 +230,7 @@ public class PickupTests
 		hover.AddComponent<HoverText>();
 		for (int i = 0; i < 5; i++)
 		{
-			Prefabs.Child(hover, "Text" + i).AddComponent<TextMesh>();
+			Child(hover, "Text" + i).AddComponent<TextMesh>();
 		}
 		Pickups pickup = null;
 		Vector3 position = PlayerPosition();
