@@ -141,6 +141,51 @@ public class EffectsTests
 		Assert.Equal(0.5f, MaxUv(tile.GetComponent<MeshFilter>().mesh).x, 4);
 	}
 
+	[Fact]
+	public void HitSpawnsItsEffectAndDamageSpriteAndDeathLeavesTheSmokeBehind()
+	{
+		Game.Setup();
+		Game.Boot();
+		Game.SelectLevel();
+		Game.StartLevel();
+		Sprite damaged = new Sprite();
+		GameObject spark = EngineHost.Prefab("Spark");
+		spark.AddComponent<ParticleSystem>();
+		Hitpoints drum = null;
+		Transform smoke = null;
+		EngineHost.Build(() => {
+			GameObject go = new GameObject("Drum");
+			go.transform.position = PFGameHandler.instance.player.transform.position + new Vector3(2f, 0f, 0f);
+			go.AddComponent<SpriteRenderer>().sprite = new Sprite();
+			drum = go.AddComponent<Hitpoints>();
+			drum.hitpoints = 4f;
+			go.AddComponent<Death>();
+			SpawnEffectOnHitEvent hit = go.AddComponent<SpawnEffectOnHitEvent>();
+			hit.spawnEffects = new SpawnEffectOnHitEvent.Spawns[] { new SpawnEffectOnHitEvent.Spawns { objectToSpawn = spark, spawnOffset = new Vector3(0f, 1f, 0f), destroyAfter = 0.5f } };
+			go.AddComponent<SpriteAfterHPChange>().spriteInfos = new SpriteAfterHPChange.SpriteInfo[] { new SpriteAfterHPChange.SpriteInfo { sprite = damaged, healthLessThan = 3f } };
+			smoke = Prefabs.Child(go, "Smoke").transform;
+			smoke.gameObject.AddComponent<ParticleSystem>().Play();
+			go.AddComponent<UnparentOnDeath>().objectsToUnparent = new UnparentOnDeath.ObjectToUnparent[] { new UnparentOnDeath.ObjectToUnparent { objectToUnparent = smoke, timeTillDestroy = 1f } };
+		});
+		EngineHost.Step(2);
+
+		drum.ApplyDamage(2f, PFGameHandler.instance.player.gameObject);
+		EngineHost.Step();
+		GameObject effect = GameObject.Find("Spark(Clone)");
+		Assert.Equal(drum.transform.position + new Vector3(0f, 1f, 0f), effect.transform.position);
+		Assert.Same(damaged, drum.GetComponent<SpriteRenderer>().sprite);
+
+		drum.ApplyDamage(5f, PFGameHandler.instance.player.gameObject);
+		EngineHost.Step();
+		Assert.False(drum);
+		Assert.True(smoke);
+		Assert.Null(smoke.parent);
+		Assert.False(smoke.GetComponent<ParticleSystem>().isPlaying);
+		EngineHost.StepSeconds(1.1f);
+		Assert.False(smoke);
+		Assert.False(effect);
+	}
+
 	private static TileScriptTest BuildTile(string name, Sprite sprite, Vector3 scale, bool canTile)
 	{
 		TileScriptTest tile = null;
