@@ -112,11 +112,31 @@ public class OptionsTests
 		Game.Boot();
 		Animator worldmap = MainUIHandler.instance.worldmapAnimator;
 		Assert.Equal(1, worldmap.GetTriggerCount("TriggerTutorial"));
+		ScrollRect scroll = BuildTutorialGate();
+		Assert.False(scroll.horizontal);
+		Assert.True(GameObject.Find("TutorialHand").activeSelf);
 
 		BuildButton().setTutorialCompleted();
 		PFSaveData.instance.writeDataToDisk();
 		Restart();
 		Assert.Equal(0, MainUIHandler.instance.worldmapAnimator.GetTriggerCount("TriggerTutorial"));
+		scroll = BuildTutorialGate();
+		Assert.True(scroll.horizontal);
+		Assert.Null(GameObject.Find("TutorialHand"));
+	}
+
+	// the world map's scroll view and a hint shown only while the tutorial runs
+	private static ScrollRect BuildTutorialGate()
+	{
+		ScrollRect scroll = null;
+		EngineHost.Build(() => {
+			GameObject view = Prefabs.UIChild(GameObject.Find("LevelSelect"), "ScrollGate");
+			scroll = view.AddComponent<ScrollRect>();
+			view.AddComponent<DisableScrollRectWhenInTut>().scrollRect = scroll;
+			Prefabs.UIChild(view, "TutorialHand").AddComponent<DisableWhenTutorial>().enableWhenTutorial = true;
+		});
+		EngineHost.Step();
+		return scroll;
 	}
 
 	[Fact]
