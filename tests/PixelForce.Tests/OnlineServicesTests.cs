@@ -59,6 +59,8 @@ public class OnlineServicesTests
 	public void SignInAndOutChangeTheUserAndLabelsAndReportsReachPlayGames()
 	{
 		Game.Setup();
+		// the game keeps a reported unlock in a static for the run of the app
+		PluginGplay.achievementKiller.unlocked = false;
 		Game.Boot();
 		ButtonsOptions labels = BuildOptions();
 		ButtonHandler options = BuildButton();
@@ -79,9 +81,9 @@ public class OnlineServicesTests
 		Assert.Equal(1, PlayGamesPlatform.Instance.achievementsUIShown);
 		options.ShowHighscores();
 		Assert.Equal(1, PlayGamesPlatform.Instance.leaderboardUIShown);
-		PluginGplay.unlockAchievement(PluginGplay.achievementWeaponNewbie);
+		PluginGplay.unlockAchievement(PluginGplay.achievementKiller);
 		PluginGplay.UpdateLeaderboard(PluginGplay.leaderBoardEnemies, 40);
-		Assert.Equal(100.0, PlayGamesPlatform.Instance.achievements[PluginGplay.achievementWeaponNewbie.id]);
+		Assert.Equal(100.0, PlayGamesPlatform.Instance.achievements[PluginGplay.achievementKiller.id]);
 		Assert.Equal(40L, PlayGamesPlatform.Instance.scores[PluginGplay.leaderBoardEnemies]);
 	}
 
@@ -132,6 +134,7 @@ public class OnlineServicesTests
 		EngineHost.StepSeconds(1.1f);
 		Assert.Matches("^Come back in: (10h:00m|09h:59m)", warehouse.buttonText.text);
 		Assert.False(Vungle.isAdvertAvailable());
+		Vungle.Reset();
 	}
 
 	[Fact]
