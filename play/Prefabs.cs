@@ -165,6 +165,7 @@ public static class Prefabs
 		go.AddComponent<Death>();
 		Rigidbody2D body = go.AddComponent<Rigidbody2D>();
 		body.constraints = RigidbodyConstraints2D.FreezeRotation;
+		body.mass = 13f;
 		go.AddComponent<BoxCollider2D>().size = new Vector2(0.8f, 1.6f);
 		GameObject anchor = Child(go, "WeaponAnchor");
 		anchor.transform.localPosition = new Vector3(0.3f, 0.2f, 0f);
