@@ -139,14 +139,17 @@ public class EnemyTests
 			saw.xMoveDistance = 1f;
 		});
 
-		float max = -10f;
+		float max = -10f, min = 0f;
 		for (int i = 0; i < 100; i++)
 		{
 			EngineHost.Step();
 			max = Mathf.Max(max, saw.transform.position.x);
+			min = Mathf.Min(min, saw.transform.position.x);
 		}
 
+		// from one end of its path to the other
 		Assert.InRange(max, -4.1f, -3.8f);
+		Assert.InRange(min, -6.2f, -5.9f);
 		Assert.Equal(360f, saw.GetComponent<Rigidbody2D>().angularVelocity);
 	}
 

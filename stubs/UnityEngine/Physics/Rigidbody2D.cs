@@ -82,7 +82,8 @@ namespace UnityEngine
 		public Vector2 position
 		{
 			get { return transform.position; }
-			set { transform.position = new Vector3(value.x, value.y, transform.position.z); }
+			// a teleport is the last word: it replaces a MovePosition still waiting for the next step
+			set { m_HasMoveTarget = false; transform.position = new Vector3(value.x, value.y, transform.position.z); }
 		}
 
 		// Degrees around z.
