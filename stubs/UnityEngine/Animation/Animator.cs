@@ -11,7 +11,6 @@ namespace UnityEngine
 		private readonly Dictionary<string, int> triggerCounts = new Dictionary<string, int>();
 		[SerializeField] private string stateName = "";
 
-		[field: SerializeField] public RuntimeAnimatorController runtimeAnimatorController { get; set; }
 		[field: SerializeField] public float speed { get; set; } = 1f;
 
 		public static int StringToHash(string name)
@@ -45,23 +44,9 @@ namespace UnityEngine
 			floats[name] = value;
 		}
 
-		public float GetFloat(string name)
-		{
-			float value;
-			floats.TryGetValue(name, out value);
-			return value;
-		}
-
 		public void SetInteger(string name, int value)
 		{
 			ints[name] = value;
-		}
-
-		public int GetInteger(string name)
-		{
-			int value;
-			ints.TryGetValue(name, out value);
-			return value;
 		}
 
 		// A trigger is a bool that stays set until reset (nothing consumes it here).
@@ -109,23 +94,9 @@ namespace UnityEngine
 			get { return Animator.StringToHash(stateName); }
 		}
 
-		public float length
-		{
-			get { return 0f; }
-		}
-
-		public float normalizedTime
-		{
-			get { return 0f; }
-		}
-
 		public bool IsName(string name)
 		{
 			return name == stateName || name == "Base Layer." + stateName;
 		}
-	}
-
-	public class RuntimeAnimatorController : Object
-	{
 	}
 }

@@ -28,7 +28,6 @@ namespace UnityEngine
 		public static readonly List<string> OpenedUrls = new List<string>();
 		public static bool QuitRequested { get; private set; }
 		public static string DataPath { get; set; } = Path.Combine(Path.GetTempPath(), "PixelForce");
-		public static Vector3 mousePosition { get; set; }
 
 		public static readonly string[] LayerNames = NewLayerNames();
 
@@ -50,12 +49,6 @@ namespace UnityEngine
 			LayerNames[index] = name;
 		}
 
-		public static void SetScreen(int width, int height)
-		{
-			Screen.width = width;
-			Screen.height = height;
-		}
-
 		public static void SetAxis(string axisName, float value)
 		{
 			Input.axes[axisName] = value;
@@ -69,11 +62,6 @@ namespace UnityEngine
 		public static void SetKey(KeyCode key, bool down)
 		{
 			Input.Set(Input.keys, key, down);
-		}
-
-		public static void SetMouseButton(int button, bool down)
-		{
-			Input.Set(Input.mouseButtons, button, down);
 		}
 
 		// Unity's Script Execution Order setting: lower runs first, default 0.
@@ -152,12 +140,6 @@ namespace UnityEngine
 			Time.levelStartTime = Time.s_Time;
 			Build(entry.build);
 			SceneManager.RaiseSceneLoaded(activeScene);
-		}
-
-		// The app goes to the background (true) or comes back (false): OnApplicationPause(paused) to every script.
-		public static void SetPaused(bool paused)
-		{
-			SendToAll("OnApplicationPause", paused);
 		}
 
 		// Application.Quit: OnApplicationQuit to every script at the end of the frame.

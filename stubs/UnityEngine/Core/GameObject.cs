@@ -24,12 +24,6 @@ namespace UnityEngine
 			EngineHost.RegisterGameObject(this);
 		}
 
-		public GameObject(string name, params Type[] components) : this(name)
-		{
-			foreach (Type type in components)
-				AddComponent(type);
-		}
-
 		public Transform transform { get { return m_Transform; } }
 		public GameObject gameObject { get { return this; } }
 		public string tag { get; set; } = "Untagged";
@@ -56,11 +50,6 @@ namespace UnityEngine
 			m_ActiveSelf = value;
 			if (activeInHierarchy != before)
 				EngineHost.ActiveChanged(this, !before);
-		}
-
-		public bool CompareTag(string tag)
-		{
-			return this.tag == tag;
 		}
 
 		public T AddComponent<T>() where T : Component
@@ -117,16 +106,6 @@ namespace UnityEngine
 			foreach (Component component in components)
 			{
 				if (type.IsInstanceOfType(component))
-					return component;
-			}
-			return null;
-		}
-
-		public Component GetComponent(string type)
-		{
-			foreach (Component component in components)
-			{
-				if (component.GetType().Name == type)
 					return component;
 			}
 			return null;
@@ -204,11 +183,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public static GameObject FindWithTag(string tag)
-		{
-			return FindGameObjectWithTag(tag);
-		}
-
 		public static GameObject FindGameObjectWithTag(string tag)
 		{
 			GameObject[] found = FindGameObjectsWithTag(tag);
@@ -230,24 +204,6 @@ namespace UnityEngine
 		{
 			if (!EngineHost.SendMessage(this, methodName, value, false) && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-
-		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			bool received = false;
-			for (Transform current = m_Transform; current != null; current = current.parent)
-				received |= EngineHost.SendMessage(current.gameObject, methodName, value, false);
-			if (!received && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-
-		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			bool received = false;
-			foreach (Transform current in GetComponentsInChildren<Transform>())
-				received |= EngineHost.SendMessage(current.gameObject, methodName, parameter, false);
-			if (!received && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
 		}
 	}
 }

@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine (UnityEngine): Input, whose axes, buttons, keys and mouse buttons the host sets
-// (EngineHost.SetAxis/SetButton/SetKey/SetMouseButton); "Down"/"Up" hold for the first frame after a change.
+// Stand-in for the Unity engine (UnityEngine): Input, whose axes, buttons and keys the host sets
+// (EngineHost.SetAxis/SetButton/SetKey); "Down"/"Up" hold for the first frame after a change.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -45,10 +45,7 @@ namespace UnityEngine
 			buttons.Clear();
 			keys.Clear();
 			mouseButtons.Clear();
-			EngineHost.mousePosition = Vector3.zero;
 		}
-
-		public static Vector3 mousePosition { get { return EngineHost.mousePosition; } }
 
 		public static float GetAxis(string axisName)
 		{

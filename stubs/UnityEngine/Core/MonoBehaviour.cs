@@ -27,11 +27,6 @@ namespace UnityEngine
 			Scheduler.CancelInvokes(this, methodName);
 		}
 
-		public bool IsInvoking(string methodName)
-		{
-			return Scheduler.IsInvoking(this, methodName);
-		}
-
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			return Scheduler.Start(this, routine, null);
@@ -51,16 +46,6 @@ namespace UnityEngine
 		public void StopCoroutine(string methodName)
 		{
 			Scheduler.Stop(this, routine => routine.methodName == methodName);
-		}
-
-		public void StopCoroutine(IEnumerator routine)
-		{
-			Scheduler.Stop(this, running => running.routine == routine);
-		}
-
-		public void StopCoroutine(Coroutine routine)
-		{
-			Scheduler.Stop(this, running => running == routine);
 		}
 
 		public void StopAllCoroutines()

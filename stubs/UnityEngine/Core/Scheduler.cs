@@ -164,11 +164,6 @@ namespace UnityEngine
 			}
 		}
 
-		internal static bool IsInvoking(MonoBehaviour owner, string methodName)
-		{
-			return s_Invokes.Exists(timer => !timer.cancelled && ReferenceEquals(timer.owner, owner) && timer.methodName == methodName);
-		}
-
 		// Each due timer fires once per frame, in scaled time.
 		internal static void RunInvokes()
 		{

@@ -84,23 +84,7 @@ namespace UnityEngine
 			set { SetParent(value, true); }
 		}
 
-		public Transform root
-		{
-			get { return m_Parent != null ? m_Parent.root : this; }
-		}
-
 		public int childCount { get { return children.Count; } }
-
-		public Matrix4x4 localToWorldMatrix
-		{
-			get
-			{
-				Matrix4x4 local = Matrix4x4.TRS(m_LocalPosition, m_LocalRotation, m_LocalScale);
-				return m_Parent != null ? m_Parent.localToWorldMatrix * local : local;
-			}
-		}
-
-		public Matrix4x4 worldToLocalMatrix { get { return localToWorldMatrix.inverse; } }
 
 		public void SetParent(Transform parent)
 		{
@@ -187,45 +171,6 @@ namespace UnityEngine
 			return Find(n);
 		}
 
-		public bool IsChildOf(Transform parent)
-		{
-			for (Transform current = this; current != null; current = current.m_Parent)
-			{
-				if (current == parent)
-					return true;
-			}
-			return false;
-		}
-
-		public int GetSiblingIndex()
-		{
-			return m_Parent != null ? m_Parent.children.IndexOf(this) : 0;
-		}
-
-		public void SetSiblingIndex(int index)
-		{
-			if (m_Parent == null)
-				return;
-			m_Parent.children.Remove(this);
-			m_Parent.children.Insert(Mathf.Clamp(index, 0, m_Parent.children.Count), this);
-		}
-
-		public void SetAsFirstSibling()
-		{
-			SetSiblingIndex(0);
-		}
-
-		public void SetAsLastSibling()
-		{
-			SetSiblingIndex(int.MaxValue);
-		}
-
-		public void DetachChildren()
-		{
-			foreach (Transform child in children.ToArray())
-				child.SetParent(null, true);
-		}
-
 		public IEnumerator GetEnumerator()
 		{
 			return children.ToArray().GetEnumerator();
@@ -239,11 +184,6 @@ namespace UnityEngine
 		public void Translate(Vector3 translation, Space relativeTo)
 		{
 			position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
-		}
-
-		public void Translate(float x, float y, float z)
-		{
-			Translate(new Vector3(x, y, z), Space.Self);
 		}
 
 		public void Rotate(Vector3 eulers)
@@ -263,18 +203,6 @@ namespace UnityEngine
 		public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo = Space.Self)
 		{
 			Rotate(new Vector3(xAngle, yAngle, zAngle), relativeTo);
-		}
-
-		public void RotateAround(Vector3 point, Vector3 axis, float angle)
-		{
-			Quaternion turn = Quaternion.AngleAxis(angle, axis);
-			position = point + turn * (position - point);
-			rotation = turn * rotation;
-		}
-
-		public void LookAt(Transform target)
-		{
-			LookAt(target.position);
 		}
 
 		public void LookAt(Vector3 worldPosition)
@@ -298,16 +226,6 @@ namespace UnityEngine
 		public Vector3 TransformDirection(Vector3 direction)
 		{
 			return rotation * direction;
-		}
-
-		public Vector3 InverseTransformDirection(Vector3 direction)
-		{
-			return Quaternion.Inverse(rotation) * direction;
-		}
-
-		public Vector3 TransformVector(Vector3 vector)
-		{
-			return TransformPoint(vector) - TransformPoint(Vector3.zero);
 		}
 	}
 }

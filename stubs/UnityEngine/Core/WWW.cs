@@ -54,7 +54,6 @@ namespace UnityEngine
 		}
 
 		public string url { get; }
-		public bool isDone { get { return m_IsDone; } }
 		public string error { get { return m_IsDone ? m_Error : null; } }
 		public byte[] bytes { get { return m_IsDone ? m_Bytes : new byte[0]; } }
 		public string text { get { return Encoding.UTF8.GetString(bytes); } }

@@ -13,7 +13,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 center { get { return m_Center; } set { m_Center = value; } }
-		public Vector3 extents { get { return m_Extents; } set { m_Extents = value; } }
 		public Vector3 size { get { return m_Extents * 2f; } set { m_Extents = value * 0.5f; } }
 		public Vector3 min { get { return m_Center - m_Extents; } set { SetMinMax(value, max); } }
 		public Vector3 max { get { return m_Center + m_Extents; } set { SetMinMax(min, value); } }
@@ -22,38 +21,6 @@ namespace UnityEngine
 		{
 			m_Extents = (max - min) * 0.5f;
 			m_Center = min + m_Extents;
-		}
-
-		// Edges count as inside.
-		public bool Contains(Vector3 point)
-		{
-			Vector3 lo = min, hi = max;
-			return point.x >= lo.x && point.x <= hi.x
-				&& point.y >= lo.y && point.y <= hi.y
-				&& point.z >= lo.z && point.z <= hi.z;
-		}
-
-		// Touching boxes intersect.
-		public bool Intersects(Bounds other)
-		{
-			Vector3 lo = min, hi = max, otherLo = other.min, otherHi = other.max;
-			return lo.x <= otherHi.x && hi.x >= otherLo.x
-				&& lo.y <= otherHi.y && hi.y >= otherLo.y
-				&& lo.z <= otherHi.z && hi.z >= otherLo.z;
-		}
-
-		public void Encapsulate(Vector3 point)
-		{
-			Vector3 lo = min, hi = max;
-			SetMinMax(
-				new Vector3(System.Math.Min(lo.x, point.x), System.Math.Min(lo.y, point.y), System.Math.Min(lo.z, point.z)),
-				new Vector3(System.Math.Max(hi.x, point.x), System.Math.Max(hi.y, point.y), System.Math.Max(hi.z, point.z)));
-		}
-
-		public void Encapsulate(Bounds bounds)
-		{
-			Encapsulate(bounds.min);
-			Encapsulate(bounds.max);
 		}
 	}
 }

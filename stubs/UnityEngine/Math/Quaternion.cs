@@ -188,22 +188,6 @@ namespace UnityEngine
 			return new Quaternion(-rotation.x / n, -rotation.y / n, -rotation.z / n, rotation.w / n);
 		}
 
-		public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
-		{
-			t = Mathf.Clamp01(t);
-			float sign = Dot(a, b) < 0f ? -1f : 1f;
-			return Normalized(new Quaternion(
-				a.x + (sign * b.x - a.x) * t,
-				a.y + (sign * b.y - a.y) * t,
-				a.z + (sign * b.z - a.z) * t,
-				a.w + (sign * b.w - a.w) * t));
-		}
-
-		public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
-		{
-			return SlerpUnclamped(a, b, Mathf.Clamp01(t));
-		}
-
 		static Quaternion SlerpUnclamped(Quaternion a, Quaternion b, float t)
 		{
 			double dot = Dot(a, b);
@@ -256,17 +240,6 @@ namespace UnityEngine
 			Vector3 q = new Vector3(rotation.x, rotation.y, rotation.z);
 			Vector3 t = Vector3.Cross(q, point) * 2f;
 			return point + t * rotation.w + Vector3.Cross(q, t);
-		}
-
-		// Equal when they are (nearly) the same rotation, as Unity's.
-		public static bool operator ==(Quaternion a, Quaternion b)
-		{
-			return Dot(a, b) > 1f - 1e-6f;
-		}
-
-		public static bool operator !=(Quaternion a, Quaternion b)
-		{
-			return !(a == b);
 		}
 	}
 }

@@ -43,18 +43,5 @@ namespace UnityEngine
 				return new Vector2((float)(Math.Cos(angle) * radius), (float)(Math.Sin(angle) * radius));
 			}
 		}
-
-		public static Vector3 insideUnitSphere
-		{
-			get
-			{
-				while (true)
-				{
-					Vector3 point = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f));
-					if (point.sqrMagnitude <= 1f)
-						return point;
-				}
-			}
-		}
 	}
 }

@@ -17,32 +17,7 @@ namespace UnityEngine
 		}
 
 		public float x { get { return m_XMin; } set { m_XMin = value; } }
-		public float y { get { return m_YMin; } set { m_YMin = value; } }
-		public float width { get { return m_Width; } set { m_Width = value; } }
-		public float height { get { return m_Height; } set { m_Height = value; } }
-
-		public float xMin { get { return m_XMin; } }
-		public float yMin { get { return m_YMin; } }
-		public float xMax { get { return m_XMin + m_Width; } }
-		public float yMax { get { return m_YMin + m_Height; } }
 
 		public Vector2 size { get { return new Vector2(m_Width, m_Height); } }
-		public Vector2 center { get { return new Vector2(m_XMin + m_Width / 2f, m_YMin + m_Height / 2f); } }
-
-		// The minimum edges are inside, the maximum edges are not.
-		public bool Contains(Vector2 point)
-		{
-			return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-		}
-
-		public bool Contains(Vector3 point)
-		{
-			return Contains(new Vector2(point.x, point.y));
-		}
-
-		public bool Overlaps(Rect other)
-		{
-			return other.xMax > xMin && other.xMin < xMax && other.yMax > yMin && other.yMin < yMax;
-		}
 	}
 }

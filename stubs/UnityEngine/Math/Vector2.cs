@@ -69,13 +69,6 @@ namespace UnityEngine
 			return new Vector2(a.x * b.x, a.y * b.y);
 		}
 
-		public static Vector2 ClampMagnitude(Vector2 vector, float maxLength)
-		{
-			if (vector.sqrMagnitude > maxLength * maxLength)
-				return vector.normalized * maxLength;
-			return vector;
-		}
-
 		// Unsigned angle in degrees (0..180).
 		public static float Angle(Vector2 from, Vector2 to)
 		{
@@ -84,13 +77,6 @@ namespace UnityEngine
 				return 0f;
 			float cos = Mathf.Clamp(Dot(from, to) / denominator, -1f, 1f);
 			return (float)Math.Acos(cos) * Mathf.Rad2Deg;
-		}
-
-		// Angle in degrees, positive when "to" is counter-clockwise from "from".
-		public static float SignedAngle(Vector2 from, Vector2 to)
-		{
-			float sign = from.x * to.y - from.y * to.x >= 0f ? 1f : -1f;
-			return Angle(from, to) * sign;
 		}
 
 		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }

@@ -6,12 +6,6 @@ namespace UnityEngine
 		[SerializeField]
 		private float m_Radius = 0.5f;
 
-		public float radius
-		{
-			get { return m_Radius; }
-			set { m_Radius = value; }
-		}
-
 		internal override float WorldRadius
 		{
 			get

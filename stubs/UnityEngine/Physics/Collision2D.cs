@@ -21,17 +21,7 @@ namespace UnityEngine
 		// The collider that was hit (the other object's).
 		public Collider2D collider { get { return m_Collider; } }
 
-		// The collider of the object that receives the message.
-		public Collider2D otherCollider { get { return m_OtherCollider; } }
-
-		public Rigidbody2D rigidbody { get { return m_Rigidbody; } }
-
 		public GameObject gameObject { get { return m_Collider != null ? m_Collider.gameObject : null; } }
-
-		public Transform transform { get { return m_Collider != null ? m_Collider.transform : null; } }
-
-		// Velocity of the hit object minus the velocity of the receiving object, when they met.
-		public Vector2 relativeVelocity { get { return m_RelativeVelocity; } }
 
 		// Empty in OnCollisionExit2D, as in Unity.
 		public ContactPoint2D[] contacts { get { return m_Contacts; } }

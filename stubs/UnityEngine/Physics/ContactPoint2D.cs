@@ -22,9 +22,6 @@ namespace UnityEngine
 		// Points out of collider into otherCollider's side (the way otherCollider was pushed out).
 		public Vector2 normal { get { return m_Normal; } }
 
-		// The collider that was hit.
-		public Collider2D collider { get { return m_Collider; } }
-
 		// The collider of the object that receives the message.
 		public Collider2D otherCollider { get { return m_OtherCollider; } }
 	}

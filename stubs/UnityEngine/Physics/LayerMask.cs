@@ -36,14 +36,6 @@ namespace UnityEngine
 			return -1;
 		}
 
-		public static string LayerToName(int layer)
-		{
-			string[] names = EngineHost.LayerNames;
-			if (layer < 0 || layer >= names.Length || names[layer] == null)
-				return "";
-			return names[layer];
-		}
-
 		public static int GetMask(params string[] layerNames)
 		{
 			int result = 0;

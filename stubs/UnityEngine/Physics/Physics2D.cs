@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): 2D physics settings and queries (rays, areas, circles, points) over axis-aligned collider shapes.
+// Stand-in for the Unity engine (UnityEngine): 2D physics settings and queries (rays, areas, circles) over axis-aligned collider shapes.
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 
@@ -25,34 +25,10 @@ namespace UnityEngine
 			set { s_Gravity = value; }
 		}
 
-		public static bool queriesHitTriggers
-		{
-			get { return s_QueriesHitTriggers; }
-			set { s_QueriesHitTriggers = value; }
-		}
-
-		// When true a ray that starts inside a collider hits it at distance 0.
-		public static bool queriesStartInColliders
-		{
-			get { return s_QueriesStartInColliders; }
-			set { s_QueriesStartInColliders = value; }
-		}
-
 		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
 		{
 			List<RaycastHit2D> hits = CastRay(origin, direction, distance, layerMask);
 			return hits.Count > 0 ? hits[0] : new RaycastHit2D();
-		}
-
-		public static RaycastHit2D[] RaycastAll(Vector2 origin, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
-		{
-			return CastRay(origin, direction, distance, layerMask).ToArray();
-		}
-
-		public static RaycastHit2D Linecast(Vector2 start, Vector2 end, int layerMask = DefaultRaycastLayers)
-		{
-			Vector2 line = end - start;
-			return Raycast(start, line, line.magnitude, layerMask);
 		}
 
 		public static Collider2D OverlapArea(Vector2 pointA, Vector2 pointB, int layerMask = DefaultRaycastLayers)
@@ -60,24 +36,9 @@ namespace UnityEngine
 			return FirstOverlap(Shape.Box((pointA + pointB) * 0.5f, Abs(pointB - pointA) * 0.5f), layerMask);
 		}
 
-		public static Collider2D[] OverlapAreaAll(Vector2 pointA, Vector2 pointB, int layerMask = DefaultRaycastLayers)
-		{
-			return AllOverlaps(Shape.Box((pointA + pointB) * 0.5f, Abs(pointB - pointA) * 0.5f), layerMask);
-		}
-
-		public static Collider2D OverlapCircle(Vector2 point, float radius, int layerMask = DefaultRaycastLayers)
-		{
-			return FirstOverlap(Shape.Circle(point, radius), layerMask);
-		}
-
 		public static Collider2D[] OverlapCircleAll(Vector2 point, float radius, int layerMask = DefaultRaycastLayers)
 		{
 			return AllOverlaps(Shape.Circle(point, radius), layerMask);
-		}
-
-		public static Collider2D OverlapPoint(Vector2 point, int layerMask = DefaultRaycastLayers)
-		{
-			return FirstOverlap(Shape.Box(point, Vector2.zero), layerMask);
 		}
 
 		// Contacts between the two colliders are skipped (queries still find both).
@@ -90,11 +51,6 @@ namespace UnityEngine
 				s_IgnoredPairs.Add(pair);
 			else
 				s_IgnoredPairs.Remove(pair);
-		}
-
-		public static bool GetIgnoreCollision(Collider2D collider1, Collider2D collider2)
-		{
-			return s_IgnoredPairs.Contains(new ColliderPair(collider1, collider2));
 		}
 
 		// The layer collision matrix of the project settings.

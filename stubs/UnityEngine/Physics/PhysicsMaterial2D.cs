@@ -6,10 +6,5 @@ namespace UnityEngine
 		public PhysicsMaterial2D()
 		{
 		}
-
-		public PhysicsMaterial2D(string name)
-		{
-			this.name = name;
-		}
 	}
 }

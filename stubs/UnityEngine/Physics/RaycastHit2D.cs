@@ -20,13 +20,9 @@ namespace UnityEngine
 
 		public Vector2 point { get { return m_Point; } }
 
-		public Vector2 normal { get { return m_Normal; } }
-
 		public float distance { get { return m_Distance; } }
 
 		public Transform transform { get { return m_Collider != null ? m_Collider.transform : null; } }
-
-		public Rigidbody2D rigidbody { get { return m_Collider != null ? m_Collider.attachedRigidbody : null; } }
 
 		public static implicit operator bool(RaycastHit2D hit)
 		{

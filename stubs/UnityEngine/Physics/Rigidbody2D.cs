@@ -48,12 +48,6 @@ namespace UnityEngine
 			set { m_GravityScale = value; }
 		}
 
-		public float drag
-		{
-			get { return m_Drag; }
-			set { m_Drag = Mathf.Max(value, 0f); }
-		}
-
 		public RigidbodyType2D bodyType
 		{
 			get { return m_BodyType; }

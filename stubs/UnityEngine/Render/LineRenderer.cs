@@ -10,11 +10,6 @@ namespace UnityEngine
 			positions[index] = position;
 		}
 
-		public Vector3 GetPosition(int index)
-		{
-			return positions[index];
-		}
-
 		internal override bool GetWorldBounds(out Bounds world)
 		{
 			Vector3 min = positions[0];

@@ -16,11 +16,6 @@ namespace UnityEngine
 			get { return systemDuration; }
 		}
 
-		public MainModule main
-		{
-			get { return new MainModule(this); }
-		}
-
 		public EmissionModule emission
 		{
 			get { return new EmissionModule(this); }
@@ -57,22 +52,6 @@ namespace UnityEngine
 			return withChildren ? GetComponentsInChildren<ParticleSystem>() : new ParticleSystem[] { this };
 		}
 
-		public struct MainModule
-		{
-			private readonly ParticleSystem system;
-
-			internal MainModule(ParticleSystem system)
-			{
-				this.system = system;
-			}
-
-			public float duration
-			{
-				get { return system.systemDuration; }
-				set { system.systemDuration = value; }
-			}
-		}
-
 		public struct EmissionModule
 		{
 			private readonly ParticleSystem system;
@@ -96,11 +75,6 @@ namespace UnityEngine
 				}
 				return count;
 			}
-
-			public void SetBursts(Burst[] bursts)
-			{
-				system.bursts = (Burst[])bursts.Clone();
-			}
 		}
 
 		public struct CollisionModule
@@ -122,26 +96,8 @@ namespace UnityEngine
 		[System.Serializable]
 		public struct Burst
 		{
-			[SerializeField] private float burstTime;
 			[SerializeField] private short burstMinCount;
 			[SerializeField] private short burstMaxCount;
-
-			public Burst(float time, short count)
-				: this(time, count, count)
-			{
-			}
-
-			public Burst(float time, short minCount, short maxCount)
-			{
-				burstTime = time;
-				burstMinCount = minCount;
-				burstMaxCount = maxCount;
-			}
-
-			public float time
-			{
-				get { return burstTime; }
-			}
 
 			public short minCount
 			{

@@ -8,38 +8,9 @@ namespace UnityEngine
 		private static readonly List<Renderer> visibleRenderers = new List<Renderer>();
 
 		[field: SerializeField] public bool enabled { get; set; } = true;
-		[field: SerializeField] public int sortingOrder { get; set; }
-		[field: SerializeField] public string sortingLayerName { get; set; } = "Default";
-		[field: SerializeField] public Material sharedMaterial { get; set; }
 		public bool isVisible { get; private set; }
 
 		private MaterialPropertyBlock propertyBlock;
-
-		public Material material
-		{
-			get
-			{
-				if (sharedMaterial == null)
-				{
-					sharedMaterial = new Material();
-				}
-				return sharedMaterial;
-			}
-			set { sharedMaterial = value; }
-		}
-
-		public Bounds bounds
-		{
-			get
-			{
-				Bounds world;
-				if (!GetWorldBounds(out world))
-				{
-					return new Bounds(transform.position, Vector3.zero);
-				}
-				return world;
-			}
-		}
 
 		public void GetPropertyBlock(MaterialPropertyBlock dest)
 		{

@@ -4,8 +4,7 @@ namespace UnityEngine
 	public enum FilterMode
 	{
 		Point,
-		Bilinear,
-		Trilinear
+		Bilinear
 	}
 
 	public class Texture : Object

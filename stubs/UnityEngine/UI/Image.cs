@@ -4,6 +4,5 @@ namespace UnityEngine.UI
 	public class Image : MaskableGraphic
 	{
 		[field: SerializeField] public Sprite sprite { get; set; }
-		[field: SerializeField] public float fillAmount { get; set; } = 1f;
 	}
 }

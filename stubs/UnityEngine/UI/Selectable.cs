@@ -10,7 +10,6 @@ namespace UnityEngine.UI
 			Normal,
 			Highlighted,
 			Pressed,
-			Selected,
 			Disabled
 		}
 

@@ -5,6 +5,5 @@ namespace UnityEngine.UI
 	{
 		[field: SerializeField] public virtual string text { get; set; } = "";
 		[field: SerializeField] public Font font { get; set; } = new Font();
-		[field: SerializeField] public int fontSize { get; set; } = 14;
 	}
 }
