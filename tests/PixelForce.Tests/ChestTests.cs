@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
@@ -161,9 +160,9 @@ public class ChestTests
 			window = go.AddComponent<ChestWindow>();
 			window.normalChest = Prefabs.UIChild(go, "NormalChest").AddComponent<ImageZoomInOut>();
 			window.chestIndicator = Prefabs.UIChild(go, "ChestIndicator").AddComponent<ChestIndicator>();
-			Wire(window.chestIndicator, window.chestIndicator.gameObject);
+			MenuUI.Wire(window.chestIndicator, window.chestIndicator.gameObject);
 			window.itemCompareWindow = Prefabs.UIChild(go, "ItemCompare").AddComponent<WindowItemCompare>();
-			Wire(window.itemCompareWindow, window.itemCompareWindow.gameObject);
+			MenuUI.Wire(window.itemCompareWindow, window.itemCompareWindow.gameObject);
 			GameObject bar = Prefabs.UIChild(go, "Rollbar");
 			bar.AddComponent<AudioSource>();
 			bar.AddComponent<AnimatorReference>().animator = animator;
@@ -176,7 +175,7 @@ public class ChestTests
 				tile.AddComponent<RollbarContainer>().weaponImg = Prefabs.ImageChild(tile, "Weapon");
 				window.rollbar.imgs[i] = tile.GetComponent<RectTransform>();
 			}
-			Wire(window, go);
+			MenuUI.Wire(window, go);
 			window.openKey.onClick.AddListener(window.openChestWithKey);
 		});
 		return window;
@@ -192,28 +191,4 @@ public class ChestTests
 		return mod;
 	}
 
-	// As the scene file wires a window: each empty UI field gets its own child object (under parent)
-	static void Wire(Component target, GameObject parent)
-	{
-		foreach (FieldInfo field in target.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
-		{
-			if (field.GetValue(target) != null || !(field.FieldType.Namespace ?? "").StartsWith("UnityEngine"))
-			{
-				continue;
-			}
-			GameObject child = Prefabs.UIChild(parent, field.Name);
-			if (field.FieldType == typeof(GameObject))
-			{
-				field.SetValue(target, child);
-			}
-			else if (typeof(Component).IsAssignableFrom(field.FieldType))
-			{
-				field.SetValue(target, child.AddComponent(field.FieldType));
-				if (field.FieldType == typeof(Button))
-				{
-					Prefabs.TextChild(child, "Text");
-				}
-			}
-		}
-	}
 }

@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -15,7 +14,7 @@ public class LoadoutTests
 		Game.Boot();
 		AddItems(revolver);
 		SaveKeys.saveItemLevel(revolver.GetComponent<Item>(), 1);
-		SelectWeaponList list = WeaponList();
+		SelectWeaponList list = MenuUI.WeaponList(false);
 
 		Press(1);
 		WeaponButton(list, "Revolver").applySelectedWeapon();
@@ -36,7 +35,7 @@ public class LoadoutTests
 		GameObject revolver = Weapon("Revolver", ItemInfo.CATEGORY.PISTOLS);
 		Game.Boot();
 		AddItems(revolver);
-		SelectWeaponList list = WeaponList();
+		SelectWeaponList list = MenuUI.WeaponList(false);
 
 		Press(3);
 		Assert.Equal("Choose perk!", list.descriptionWhatToDo.text);
@@ -139,34 +138,6 @@ public class LoadoutTests
 		return go;
 	}
 
-	// The loadout window: the weapon list (its buttons under three contents) with its stats panel
-	static SelectWeaponList WeaponList()
-	{
-		GameObject star = EngineHost.Prefab("Star");
-		star.AddComponent<Image>();
-		star.AddComponent<ShopStar>();
-		GameObject button = EngineHost.Prefab("WeaponButton");
-		button.AddComponent<RectTransform>();
-		button.AddComponent<Image>();
-		ButtonSelectWeapon select = button.AddComponent<ButtonSelectWeapon>();
-		select.starPrefab = star;
-		Wire(select, button);
-		SelectWeaponList list = null;
-		EngineHost.Build(() =>
-		{
-			GameObject go = Prefabs.UIChild(new GameObject("Loadout"), "WeaponList");
-			go.AddComponent<ScrollRect>();
-			list = go.AddComponent<SelectWeaponList>();
-			list.buttonPrefab = button;
-			list.starPrefab = star;
-			list.weaponStats = Prefabs.UIChild(go, "Stats").AddComponent<WeaponStats>();
-			Wire(list.weaponStats, list.weaponStats.gameObject);
-			Wire(list, go);
-			list.ammoIndicator.AddComponent<Text>();
-		});
-		return list;
-	}
-
 	// The character window (UILevelCharacter) with the character list as its child, opened
 	static UILevelCharacter CharacterWindow()
 	{
@@ -179,44 +150,16 @@ public class LoadoutTests
 		{
 			GameObject go = Prefabs.UIChild(new GameObject("Canvas"), "CharacterWindow");
 			window = go.AddComponent<UILevelCharacter>();
-			Wire(window, go);
+			MenuUI.Wire(window, go);
 			window.buttonBuyHealth.onClick.AddListener(() => window.levelUp(0));
 			GameObject listObject = Prefabs.UIChild(go, "List");
 			listObject.SetActive(false);
 			SelectCharacterList list = listObject.AddComponent<SelectCharacterList>();
 			list.buttonPrefab = button;
-			Wire(list, go);
+			MenuUI.Wire(list, go);
 		});
 		window.transform.Find("List").gameObject.SetActive(true);
 		return window;
 	}
 
-	// As the scene file wires a window: each empty UI field gets its own child object (under parent)
-	static void Wire(Component target, GameObject parent)
-	{
-		foreach (FieldInfo field in target.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
-		{
-			if (field.GetValue(target) != null || !(field.FieldType.Namespace ?? "").StartsWith("UnityEngine"))
-			{
-				continue;
-			}
-			GameObject child = Prefabs.UIChild(parent, field.Name);
-			if (field.FieldType == typeof(GameObject))
-			{
-				field.SetValue(target, child);
-			}
-			else if (typeof(Transform).IsAssignableFrom(field.FieldType))
-			{
-				field.SetValue(target, child.transform);
-			}
-			else if (typeof(Component).IsAssignableFrom(field.FieldType))
-			{
-				field.SetValue(target, child.AddComponent(field.FieldType));
-				if (field.FieldType == typeof(Button))
-				{
-					Prefabs.TextChild(child, "Text");
-				}
-			}
-		}
-	}
 }

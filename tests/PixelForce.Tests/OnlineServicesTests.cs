@@ -18,7 +18,7 @@ public class OnlineServicesTests
 		Assert.True(Social.localUser.authenticated);
 		SaveKeys.addPixelCoins(50);
 		AddLevelKills(12);
-		ButtonHandler options = BuildButton();
+		ButtonHandler options = MenuUI.BuildButton();
 		options.saveToCloud();
 		options.saveToCloud();
 		Assert.Contains("Game saved to the cloud!", PopupTexts());
@@ -41,7 +41,7 @@ public class OnlineServicesTests
 		Game.Setup();
 		Game.Boot();
 		SaveKeys.addPixelCoins(7);
-		ButtonHandler options = BuildButton();
+		ButtonHandler options = MenuUI.BuildButton();
 		options.saveToCloud();
 		Assert.Contains("Press again to confirm save! WARNING: Overrides your last cloud save!", PopupTexts());
 		Assert.False(File.Exists(Path.Combine(Application.persistentDataPath, "SavedGames", GPG_CloudSaveSystem.saveName)));
@@ -62,8 +62,8 @@ public class OnlineServicesTests
 		// the game keeps a reported unlock in a static for the run of the app
 		PluginGplay.achievementKiller.unlocked = false;
 		Game.Boot();
-		ButtonsOptions labels = BuildOptions();
-		ButtonHandler options = BuildButton();
+		ButtonsOptions labels = MenuUI.BuildOptions();
+		ButtonHandler options = MenuUI.BuildButton();
 		EngineHost.Step();
 		Assert.Equal("Log out of Google Play", labels.textGooglePlay.text);
 
@@ -94,7 +94,7 @@ public class OnlineServicesTests
 		StandInStore.Reset();
 		Game.Boot();
 		GameAnalytics.events.Clear();
-		ButtonHandler shop = BuildButton();
+		ButtonHandler shop = MenuUI.BuildButton();
 
 		shop.buyPixelcoins(PluginInAppPurchase.productPixelCoins100);
 		Assert.Equal(0, SaveKeys.getPixelCoins());
@@ -120,7 +120,7 @@ public class OnlineServicesTests
 		Vungle.Reset();
 		Game.Boot();
 		GameAnalytics.events.Clear();
-		ButtonHandler video = BuildButton();
+		ButtonHandler video = MenuUI.BuildButton();
 		video.playVungleVid();
 		Assert.Contains("Could not load an ad! Please try again later!", PopupTexts());
 
@@ -142,7 +142,7 @@ public class OnlineServicesTests
 	{
 		Game.Setup();
 		Game.Boot();
-		ButtonHandler button = BuildButton();
+		ButtonHandler button = MenuUI.BuildButton();
 		button.OpenFB();
 		button.openDVSite();
 		Assert.Equal(new List<string> { "https://www.facebook.com/examplegamepage/", "http://www.telbezo.example" }, EngineHost.OpenedUrls);
@@ -163,27 +163,6 @@ public class OnlineServicesTests
 			texts.Add(popup.text.text);
 		}
 		return texts;
-	}
-
-	private static ButtonHandler BuildButton()
-	{
-		ButtonHandler button = null;
-		EngineHost.Build(() => button = Prefabs.UIChild(GameObject.Find("LevelSelect"), "OptionsButton").AddComponent<ButtonHandler>());
-		return button;
-	}
-
-	private static ButtonsOptions BuildOptions()
-	{
-		ButtonsOptions options = null;
-		EngineHost.Build(() => {
-			GameObject window = Prefabs.UIChild(GameObject.Find("LevelSelect"), "Options");
-			options = window.AddComponent<ButtonsOptions>();
-			options.textSound = Prefabs.TextChild(window, "Sound");
-			options.textMusic = Prefabs.TextChild(window, "Music");
-			options.textPowersave = Prefabs.TextChild(window, "Powersave");
-			options.textGooglePlay = Prefabs.TextChild(window, "GooglePlay");
-		});
-		return options;
 	}
 
 	// the warehouse window: its start button applies the run's kit and starts the 12 h wait

@@ -10,8 +10,8 @@ public class OptionsTests
 	{
 		Game.Setup();
 		Game.Boot();
-		ButtonsOptions options = BuildOptions();
-		ButtonHandler button = BuildButton();
+		ButtonsOptions options = MenuUI.BuildOptions();
+		ButtonHandler button = MenuUI.BuildButton();
 		EngineHost.Step();
 		Assert.Equal("Sound: On", options.textSound.text);
 		Assert.Equal(1f, AudioListener.volume);
@@ -34,8 +34,8 @@ public class OptionsTests
 	{
 		Game.Setup();
 		Game.Boot();
-		ButtonsOptions options = BuildOptions();
-		ButtonHandler button = BuildButton();
+		ButtonsOptions options = MenuUI.BuildOptions();
+		ButtonHandler button = MenuUI.BuildButton();
 		AudioSource music = PFGameHandler.instance.mainSource;
 		Assert.True(music.isPlaying);
 
@@ -116,7 +116,7 @@ public class OptionsTests
 		Assert.False(scroll.horizontal);
 		Assert.True(GameObject.Find("TutorialHand").activeSelf);
 
-		BuildButton().setTutorialCompleted();
+		MenuUI.BuildButton().setTutorialCompleted();
 		PFSaveData.instance.writeDataToDisk();
 		Restart();
 		Assert.Equal(0, MainUIHandler.instance.worldmapAnimator.GetTriggerCount("TriggerTutorial"));
@@ -185,27 +185,6 @@ public class OptionsTests
 		EngineHost.DataPath = dataPath;
 		PFSaveData.reload();
 		Game.Boot();
-	}
-
-	private static ButtonHandler BuildButton()
-	{
-		ButtonHandler button = null;
-		EngineHost.Build(() => button = Prefabs.UIChild(GameObject.Find("LevelSelect"), "OptionsButton").AddComponent<ButtonHandler>());
-		return button;
-	}
-
-	private static ButtonsOptions BuildOptions()
-	{
-		ButtonsOptions options = null;
-		EngineHost.Build(() => {
-			GameObject window = Prefabs.UIChild(GameObject.Find("LevelSelect"), "Options");
-			options = window.AddComponent<ButtonsOptions>();
-			options.textSound = Prefabs.TextChild(window, "Sound");
-			options.textMusic = Prefabs.TextChild(window, "Music");
-			options.textPowersave = Prefabs.TextChild(window, "Powersave");
-			options.textGooglePlay = Prefabs.TextChild(window, "GooglePlay");
-		});
-		return options;
 	}
 
 	private static HardmoreUI BuildHardmode()

@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using GooglePlayGames;
 using UnityEngine;
 using UnityEngine.UI;
@@ -15,7 +14,7 @@ public class ShopTests
 		SaveKeys.saveItemLevel(revolver.GetComponent<Item>(), 1);
 		SaveKeys.addCash(250);
 		ShopInitializer balance = null;
-		EngineHost.Build(() => Wire(balance = new GameObject("Balance").AddComponent<ShopInitializer>(), balance.gameObject));
+		EngineHost.Build(() => MenuUI.Wire(balance = new GameObject("Balance").AddComponent<ShopInitializer>(), balance.gameObject));
 
 		Select(list, 1, "Revolver");
 		Assert.True(list.buttonBuyCash.interactable);
@@ -80,7 +79,7 @@ public class ShopTests
 		Game.Boot();
 		ItemContainer container = MainUIHandler.instance.itemContainer;
 		container.items = container.items.Concat(new[] { revolver }).ToArray();
-		return WeaponList();
+		return MenuUI.WeaponList(true);
 	}
 
 	// a loadout slot button (ButtonEvent id), then the item's button in the list
@@ -106,63 +105,4 @@ public class ShopTests
 		return go;
 	}
 
-	// The loadout window: the weapon list (its buttons under three contents), its stats panel and the two buy buttons
-	static SelectWeaponList WeaponList()
-	{
-		GameObject star = EngineHost.Prefab("Star");
-		star.AddComponent<Image>();
-		star.AddComponent<ShopStar>();
-		GameObject button = EngineHost.Prefab("WeaponButton");
-		button.AddComponent<RectTransform>();
-		button.AddComponent<Image>();
-		ButtonSelectWeapon select = button.AddComponent<ButtonSelectWeapon>();
-		select.starPrefab = star;
-		Wire(select, button);
-		SelectWeaponList list = null;
-		EngineHost.Build(() =>
-		{
-			GameObject go = Prefabs.UIChild(new GameObject("Loadout"), "WeaponList");
-			go.AddComponent<ScrollRect>();
-			list = go.AddComponent<SelectWeaponList>();
-			list.buttonPrefab = button;
-			list.starPrefab = star;
-			list.weaponStats = Prefabs.UIChild(go, "Stats").AddComponent<WeaponStats>();
-			Wire(list.weaponStats, list.weaponStats.gameObject);
-			Wire(list, go);
-			list.ammoIndicator.AddComponent<Text>();
-			foreach (Button buy in new[] { list.buttonBuyCash, list.buttonBuyPixelCoins })
-			{
-				BuyItem buyItem = buy.gameObject.AddComponent<BuyItem>();
-				buyItem.payInPixelCoins = buy == list.buttonBuyPixelCoins;
-				Wire(buyItem, buy.gameObject);
-				buy.onClick.AddListener(buyItem.buyItem);
-			}
-		});
-		return list;
-	}
-
-	// As the scene file wires a window: each empty UI field gets its own child object (under parent)
-	static void Wire(Component target, GameObject parent)
-	{
-		foreach (FieldInfo field in target.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
-		{
-			if (field.GetValue(target) != null || !(field.FieldType.Namespace ?? "").StartsWith("UnityEngine"))
-			{
-				continue;
-			}
-			GameObject child = Prefabs.UIChild(parent, field.Name);
-			if (field.FieldType == typeof(GameObject))
-			{
-				field.SetValue(target, child);
-			}
-			else if (typeof(Transform).IsAssignableFrom(field.FieldType))
-			{
-				field.SetValue(target, child.transform);
-			}
-			else if (typeof(Component).IsAssignableFrom(field.FieldType))
-			{
-				field.SetValue(target, child.AddComponent(field.FieldType));
-			}
-		}
-	}
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -102,13 +101,13 @@ public class WarehouseTests
 		{
 			GameObject go = Prefabs.UIChild(new GameObject("Canvas"), "WarehouseShop");
 			WarehouseConfirmation confirmation = go.AddComponent<WarehouseConfirmation>();
-			Wire(confirmation, go);
+			MenuUI.Wire(confirmation, go);
 			confirmation.buttonBuy.onClick.AddListener(confirmation.buyUprade);
 			shop = Prefabs.UIChild(go, "GreenCrate").AddComponent<WarehouseShopButton>();
 			shop.confirmation = confirmation;
 			shop.itemPrice = 50;
 			shop.id = 1;
-			Wire(shop, shop.gameObject);
+			MenuUI.Wire(shop, shop.gameObject);
 		});
 
 		shop.onButtonPress();
@@ -162,7 +161,7 @@ public class WarehouseTests
 			infos.primaryWeapon = Prefabs.Rifle.GetComponent<Weapon>();
 			infos.secondaryWeapon = Prefabs.Pistol.GetComponent<Weapon>();
 			infos.item = Prefabs.Medipack.GetComponent<Item>();
-			Wire(infos, go);
+			MenuUI.Wire(infos, go);
 		});
 		return infos;
 	}
@@ -206,29 +205,9 @@ public class WarehouseTests
 
 		WarehouseHandler run = go.AddComponent<WarehouseHandler>();
 		run.crates = new[] { new WarehouseHandler.CrateList { crate = crate, probability = 1f, maxAmountPerWarehouse = 999 } };
-		Wire(run, go);
+		MenuUI.Wire(run, go);
 		run.textTimeLeft.gameObject.AddComponent<Animator>();
 		return run;
 	}
 
-	// As the scene file wires a window: each empty UI field gets its own child object (under parent)
-	static void Wire(Component target, GameObject parent)
-	{
-		foreach (FieldInfo field in target.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
-		{
-			if (field.GetValue(target) != null || !(field.FieldType.Namespace ?? "").StartsWith("UnityEngine"))
-			{
-				continue;
-			}
-			GameObject child = Prefabs.UIChild(parent, field.Name);
-			if (field.FieldType == typeof(GameObject))
-			{
-				field.SetValue(target, child);
-			}
-			else if (typeof(Component).IsAssignableFrom(field.FieldType))
-			{
-				field.SetValue(target, child.AddComponent(field.FieldType));
-			}
-		}
-	}
 }
