@@ -54,17 +54,7 @@ public class ObjectiveTests
 		game.playerHP.ApplyDamage(0.5f, GameObject.FindGameObjectWithTag("Enemy"));
 		Assert.False(level.sideObjective1.complete);
 
-		EngineHost.Build(() =>
-		{
-			GameObject water = new GameObject("Water");
-			water.tag = "Water";
-			water.layer = LayerMask.NameToLayer("Water");
-			water.transform.position = game.player.transform.position;
-			BoxCollider2D area = water.AddComponent<BoxCollider2D>();
-			area.isTrigger = true;
-			area.size = new Vector2(3f, 3f);
-			water.AddComponent<Water>();
-		});
+		BuildWater(game.player.transform.position);
 		EngineHost.StepSeconds(1.1f);
 		Assert.True(game.statistikObject.fellInWater);
 		Assert.False(level.sideObjective2.complete);
@@ -73,6 +63,21 @@ public class ObjectiveTests
 		EngineHost.Step();
 		Assert.Equal(1, level.getStars());
 		Assert.Equal(0, Animator().GetTriggerCount("TriggerSideObjective"));
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void ACrateInTheWaterKeepsTheAvoidWaterObjective()
+	{
+		LevelInfo level = StartLevelWith(l => l.sideObjective2 = l.gameObject.AddComponent<ObjectiveAvoidWater>());
+		PFGameHandler game = PFGameHandler.instance;
+		BuildWater(GameObject.FindGameObjectWithTag("Crate").transform.position);
+		EngineHost.StepSeconds(1.1f);
+		Assert.False(game.statistikObject.fellInWater);
+
+		Kill("Enemy");
+		EngineHost.Step();
+		Assert.Equal(3, level.getStars());
 		Assert.Empty(EngineHost.Exceptions);
 	}
 
@@ -115,6 +120,22 @@ public class ObjectiveTests
 		Game.StartLevel();
 		EngineHost.Step();
 		return level;
+	}
+
+	// a pool of water around the position
+	private static void BuildWater(Vector3 position)
+	{
+		EngineHost.Build(() =>
+		{
+			GameObject water = new GameObject("Water");
+			water.tag = "Water";
+			water.layer = LayerMask.NameToLayer("Water");
+			water.transform.position = position;
+			BoxCollider2D area = water.AddComponent<BoxCollider2D>();
+			area.isTrigger = true;
+			area.size = new Vector2(3f, 3f);
+			water.AddComponent<Water>();
+		});
 	}
 
 	private static void Kill(string tag)

@@ -12,8 +12,11 @@ public class Water : MonoBehaviour {
 	void OnTriggerEnter2D (Collider2D other) {
 		
         // Show Breath Bar
-        PFGameHandler.instance.playerBreathBar.transform.parent.parent.gameObject.SetActive(true);
-        PFGameHandler.instance.statistikObject.FellInWater = true;
+        if (other.tag == "Player")
+        {
+            PFGameHandler.instance.playerBreathBar.transform.parent.parent.gameObject.SetActive(true);
+            PFGameHandler.instance.statistikObject.FellInWater = true;
+        }
 
         // Play Splash Sound
 		if (other.GetComponent<Rigidbody2D> ().velocity.y > (-3.0f)) {
