@@ -44,7 +44,7 @@ public class WeaponTests
 
 	[Theory]
 	[InlineData(0, false)]
-	[InlineData(2, true)]
+	[InlineData(1, true)]
 	public void PiercingBulletAlsoHitsTheEnemyBehind(int timesToPierce, bool behindHit)
 	{
 		Boot();

@@ -139,7 +139,7 @@ public class Bullet : MonoBehaviour
 					}
 				}
 			}
-			if ((1 << coll.gameObject.layer & pierceLayers) == 0 || pierceCounter >= timesToPierce)
+			if ((1 << coll.gameObject.layer & pierceLayers) == 0 || pierceCounter > timesToPierce)
 			{
 				if (!explosive)
 				{
