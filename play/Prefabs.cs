@@ -125,6 +125,7 @@ public static class Prefabs
 		ItemMedipack medipack = go.AddComponent<ItemMedipack>();
 		medipack.identifier = "medipackIdentifier";
 		medipack.cooldown = 1f;
+		EngineHost.SetSerializedField(medipack, "hpToHeal", 1f);
 		ItemInfoAmmo info = go.GetComponent<ItemInfoAmmo>();
 		info.displayName = "Medipack";
 		info.category = ItemInfo.CATEGORY.ITEM;

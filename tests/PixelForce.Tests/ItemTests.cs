@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -42,8 +41,6 @@ public class ItemTests
 	public void MedipackHealsAndUsesOneSavedCharge()
 	{
 		Boot();
-		// the medipack's inspector value
-		typeof(ItemMedipack).GetField("hpToHeal", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Prefabs.Medipack.GetComponent<ItemMedipack>(), 1f);
 		SaveKeys.saveItemAmmo(Prefabs.Medipack.GetComponent<Item>(), 2);
 		StartLevel(null);
 		Hitpoints hp = PFGameHandler.instance.playerHP;

@@ -79,6 +79,12 @@ namespace UnityEngine
 			return prefab;
 		}
 
+		// Sets a serialized field (public or [SerializeField], inherited ones too) by name, as a scene or prefab file does.
+		public static void SetSerializedField(Object target, string fieldName, object value)
+		{
+			Serialization.Fields(target.GetType()).Find(field => field.Name == fieldName).SetValue(target, value);
+		}
+
 		// Build index = order of registration.
 		public static void RegisterScene(string name, Action build)
 		{
