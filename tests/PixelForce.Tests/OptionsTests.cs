@@ -61,6 +61,20 @@ public class OptionsTests
 	}
 
 	[Fact]
+	public void OptionsSetBeforeTheAppQuitsAreThereAfterTheRestart()
+	{
+		Game.Setup();
+		Game.Boot();
+		ButtonsOptions options = MenuUI.BuildOptions();
+		MenuUI.BuildButton().togglePowersaveMode(options.textPowersave);
+		Application.Quit();
+		EngineHost.Step();
+
+		Restart();
+		Assert.True(PFGameHandler.instance.powersaveMode);
+	}
+
+	[Fact]
 	public void RaisingDifficultyIsSavedAndScalesTheLevelsReward()
 	{
 		Game.Setup();

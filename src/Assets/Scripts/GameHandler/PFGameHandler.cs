@@ -126,6 +126,20 @@ public class PFGameHandler : MonoBehaviour
 		}
 	}
 
+	// Der Save wird sonst nur beim Levelabschluss oder mit dem Zurück-Button geschrieben
+	void OnApplicationPause(bool pauseStatus)
+	{
+		if (pauseStatus)
+		{
+			PFSaveData.instance.writeDataToDisk();
+		}
+	}
+
+	void OnApplicationQuit()
+	{
+		PFSaveData.instance.writeDataToDisk();
+	}
+
 	void Update()
 	{
 		if (!levelRunning || isInMenu())
