@@ -19,6 +19,9 @@ public class PFPluginManager : MonoBehaviour
 	}
 
 	void Start() {
+		if (instance != this) {
+			return;
+		}
 		pluginGplay.Init();
 		if (!SaveKeys.getAutologinDisabled()) {
 			pluginGplay.Login();
