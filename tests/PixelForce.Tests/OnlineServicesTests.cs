@@ -36,6 +36,23 @@ public class OnlineServicesTests
 	}
 
 	[Fact]
+	public void APlayedLevelsKillsAndStarsReachPlayGamesAndStayAfterTheReturnToTheMenu()
+	{
+		Game.Setup();
+		Game.Boot();
+		Game.SelectLevel();
+		Game.StartLevel();
+		Assert.True(Game.PlayLevel());
+		Game.CloseLevel();
+
+		PlayGamesPlatform gplay = PlayGamesPlatform.Instance;
+		Assert.Equal(2, gplay.achievementSteps[PluginGplay.achievementKiller.id]);
+		Assert.Equal(2L, gplay.scores[PluginGplay.leaderBoardEnemies]);
+		Assert.Equal(3L, gplay.scores[PluginGplay.leaderboardStars]);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
 	public void FirstCloudPressOnlyWarnsAndSignedOutCloudAsksForSignIn()
 	{
 		Game.Setup();

@@ -177,6 +177,8 @@ public class PFGameHandler : MonoBehaviour
 			{
 				Destroy(currentLevel.gameObject);
 			}
+			// Sterne der Weltkarte (schon gespeichert) an die Google Play Bestenliste
+			PFPluginManager.instance.pluginGplay.CountStars();
 			return;
 		}
 

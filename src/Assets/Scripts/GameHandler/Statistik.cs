@@ -37,6 +37,7 @@ public class Statistik
 	public int totalGeneratorsDestroyed;
 	public int totalBossesKilled;
 	public int totalCashCollected;
+	public int totalCratesDestroyed;
 	/// <summary>
 	/// Schaden in Herzen
 	/// </summary>
@@ -95,6 +96,7 @@ public class Statistik
 		totalGeneratorsDestroyed += GeneratorsDestroyed;
 		totalBossesKilled += BossesKilled;
 		totalCashCollected += CashCollected;
+		totalCratesDestroyed += CratesDestroyed;
 		totalDamageTaken += damageTaken;
 		totalTimePlayed += levelTimer;
 
@@ -105,9 +107,23 @@ public class Statistik
 		PFSaveData.instance.saveValue<int>("totalGeneratorsDestroyed", totalGeneratorsDestroyed);
 		PFSaveData.instance.saveValue<int>("totalBossesKilled", totalBossesKilled);
 		PFSaveData.instance.saveValue<int>("totalCashCollected", totalCashCollected);
+		PFSaveData.instance.saveValue<int>("totalCratesDestroyed", totalCratesDestroyed);
 		PFSaveData.instance.saveValue<float>("totalDamageTaken", totalDamageTaken);
 		PFSaveData.instance.saveValue<float>("totalTimePlayed", totalTimePlayed);
 		PFSaveData.instance.writeDataToDisk();
+
+		// Google Play: Erfolge um die Levelwerte erhöhen, Bestenlisten mit den Gesamtwerten
+		incrementAchievements(enemiesKilled, PluginGplay.achievementKiller, PluginGplay.achievementHitman, PluginGplay.achievementBloodbath, PluginGplay.achievementMassacre);
+		incrementAchievements(CashCollected, PluginGplay.achievementPoorMan, PluginGplay.achievementMiddleClass, PluginGplay.achievementEntrepreneur);
+		incrementAchievements(CratesDestroyed, PluginGplay.achievementCrateDestroyer, PluginGplay.achievementCrateGenocide);
+		incrementAchievements(OilBarrelsDestroyed, PluginGplay.achievementOilSpill, PluginGplay.achievementRefinery, PluginGplay.achievementOilRig);
+		PluginGplay.UpdateLeaderboard(PluginGplay.leaderBoardEnemies, totalEnemiesKilled);
+		PluginGplay.UpdateLeaderboard(PluginGplay.leaderBoardCrates, totalCratesDestroyed);
+		PluginGplay.UpdateLeaderboard(PluginGplay.leaderBoardOilDrums, totalOilBarrelsDestroyed);
+		PluginGplay.UpdateLeaderboard(PluginGplay.leaderBoardGenerators, totalGeneratorsDestroyed);
+		PluginGplay.UpdateLeaderboard(PluginGplay.leaderBoardDamage, (int)totalDamageTaken);
+		PluginGplay.UpdateLeaderboard(PluginGplay.leaderBoardHostage, totalHostagesFreed);
+		PluginGplay.UpdateLeaderboard(PluginGplay.leaderBoardCash, totalCashCollected);
 
 		ResetLevelValues();
 	}
@@ -124,6 +140,7 @@ public class Statistik
 		totalGeneratorsDestroyed = PFSaveData.instance.getValue<int>("totalGeneratorsDestroyed");
 		totalBossesKilled = PFSaveData.instance.getValue<int>("totalBossesKilled");
 		totalCashCollected = PFSaveData.instance.getValue<int>("totalCashCollected");
+		totalCratesDestroyed = PFSaveData.instance.getValue<int>("totalCratesDestroyed");
 		totalDamageTaken = PFSaveData.instance.getValue<float>("totalDamageTaken");
 		totalTimePlayed = PFSaveData.instance.getValue<float>("totalTimePlayed");
 	}
@@ -144,6 +161,21 @@ public class Statistik
 		damageTaken = 0f;
 		levelTimer = 0f;
 		fellInWater = false;
+	}
+
+	/// <summary>
+	/// Erhöht die Google Play Erfolge um den Wert vom Level (nur wenn es etwas zu zählen gibt)
+	/// </summary>
+	private static void incrementAchievements(int value, params PluginGplay.AchievementInfo[] achievements)
+	{
+		if (value <= 0)
+		{
+			return;
+		}
+		foreach (PluginGplay.AchievementInfo achievement in achievements)
+		{
+			PluginGplay.incrementAchievement(achievement, value);
+		}
 	}
 
 	#endregion
