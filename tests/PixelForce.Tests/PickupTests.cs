@@ -152,8 +152,7 @@ public class PickupTests
 		EngineHost.Build(() => new GameObject("StartWith").AddComponent<StartWithPickup>());
 		// the scene file's private [SerializeField] list
 		StartWithPickup start = UnityEngine.Object.FindObjectOfType<StartWithPickup>();
-		typeof(StartWithPickup).GetField("pickups", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-			.SetValue(start, new PickupBase[] { prefab.GetComponent<PickupBase>() });
+		EngineHost.SetSerializedField(start, "pickups", new PickupBase[] { prefab.GetComponent<PickupBase>() });
 		EngineHost.Step(2);
 
 		Assert.Equal(speed * 2f, PFGameHandler.instance.playerMovementComponent.MaxSpeed, 3);
