@@ -95,7 +95,8 @@ public class Bullet : MonoBehaviour
 
 	private void OnCollisionEnter2D(Collision2D coll)
 	{
-		if ((1 << coll.gameObject.layer & pierceLayers) != 0 && pierceCounter < timesToPierce)
+		bool pierce = (1 << coll.gameObject.layer & pierceLayers) != 0 && pierceCounter < timesToPierce;
+		if (pierce)
 		{
 			pierceCounter++;
 
@@ -139,7 +140,7 @@ public class Bullet : MonoBehaviour
 					}
 				}
 			}
-			if ((1 << coll.gameObject.layer & pierceLayers) == 0 || pierceCounter > timesToPierce)
+			if (!pierce)
 			{
 				if (!explosive)
 				{
