@@ -131,7 +131,7 @@ public class UnlockRequirement : MonoBehaviour
 	private string getTime(float timeLeft)
 	{
 		TimeSpan timeSpan = TimeSpan.FromSeconds((double)timeLeft);
-		string currentTimeString = string.Format("{0:D2}:{1:D2}:{2:00}", timeSpan.Minutes, timeSpan.Seconds, (timeSpan.Milliseconds / 10));
+		string currentTimeString = string.Format("{0:D2}:{1:D2}:{2:00}", (int)timeSpan.TotalMinutes, timeSpan.Seconds, (timeSpan.Milliseconds / 10));
 
 		if (timeLeft <= 0)
 		{
