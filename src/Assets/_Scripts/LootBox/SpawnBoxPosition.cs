@@ -7,15 +7,16 @@ public class SpawnBoxPosition : MonoBehaviour {
 	public GameObject particleSystemToSpawn;
 
 	private float timer;
+	private float deviation;
 
 	void Start() {
-		timer += spawnIntervall *= 0.7f;
+		timer += spawnIntervall * 0.7f;
 	}
 
 	void Update() {
 		timer += Time.deltaTime;
 
-		if (timer >= spawnIntervall+ spawnIntervallDeviation && WarehouseHandler.instance.timeLeft > 0) {
+		if (timer >= spawnIntervall+ deviation && WarehouseHandler.instance.timeLeft > 0) {
 			WarehouseHandler.instance.startTimer = true;
 			timer = 0;
 
@@ -27,7 +28,7 @@ public class SpawnBoxPosition : MonoBehaviour {
                 GameObject g = Instantiate (particleSystemToSpawn, transform.position + pos, Quaternion.identity);
                 Destroy(g, 5);
             }
-            spawnIntervallDeviation = Random.Range(-spawnIntervallDeviation, spawnIntervallDeviation);
+            deviation = Random.Range(-spawnIntervallDeviation, spawnIntervallDeviation);
 		}
 	}
 }
