@@ -67,7 +67,7 @@ public class WeaponStats : MonoBehaviour
 				}
 				damagePerSecond = damage / (modification.oldWeapon.cooldown * modification.getCooldownPerc());
 				fireRate = modification.oldWeapon.cooldown * modification.getCooldownPerc();
-				accuracy = 1f / (modification.oldWeapon.sprayValue * modification.getAccPerc());
+				accuracy = (modification.oldWeapon.sprayValue != 0f) ? (1f / (modification.oldWeapon.sprayValue * modification.getAccPerc())) : 0f;
 				ammo = (int)((float)modification.oldWeapon.maxAmmo * modification.getAmmoPerc());
 				distance = modification.oldWeapon.maxDistance * modification.getDistPerc();
 			}
