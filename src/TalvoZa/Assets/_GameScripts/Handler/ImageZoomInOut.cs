@@ -26,7 +26,7 @@ public class ImageZoomInOut : MonoBehaviour
 		float size = minSize;
 		while(true)
         {
-			size = minSize + Mathf.Cos(Time.time * speed) * (maxSize - minSize);
+			size = minSize + (Mathf.Cos(Time.time * speed) + 1f) * 0.5f * (maxSize - minSize);
 			transform.localScale = Vector3.one * size;
 			yield return null;
 		}
