@@ -47,6 +47,10 @@ public class AreaSelector : MonoBehaviour
             if (this.colliders[i].obj.Equals(toBeRemoved))
             {
                 if (collidersRemovedEvent != null) collidersRemovedEvent(this,new AreaSelectorArgs(this.colliders[i]));
+                if (toBeRemoved.GetComponent<Death>()!=null)
+                {
+                    toBeRemoved.GetComponent<Death>().DeathEvent -= OnDie;
+                }
                 this.colliders.RemoveAt(i);
                 return;
             }
