@@ -28,6 +28,7 @@ public class Hostage : MonoBehaviour
     void OnBecameVisible()
     {
         visible = true;
+        StopCoroutine("WalkArround");
         StartCoroutine("WalkArround");
     }
 
