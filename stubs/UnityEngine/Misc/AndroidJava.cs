@@ -2,7 +2,7 @@
 // a Java object asked for is a blank one, any other value is the default (0, false, null).
 namespace UnityEngine
 {
-	public class AndroidJavaObject
+	public class AndroidJavaObject : System.IDisposable
 	{
 		public AndroidJavaObject(string className, params object[] args)
 		{
@@ -21,6 +21,10 @@ namespace UnityEngine
 		public T GetStatic<T>(string fieldName)
 		{
 			return Blank<T>();
+		}
+
+		public void Dispose()
+		{
 		}
 
 		private static T Blank<T>()

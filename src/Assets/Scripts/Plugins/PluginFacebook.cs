@@ -15,15 +15,15 @@ public class PluginFacebook : MonoBehaviour
     }
 
     private bool checkPackageAppIsPresent(string package) {
-        AndroidJavaClass up = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject currentActivity = up.GetStatic<AndroidJavaObject>("currentActivity");
-        AndroidJavaObject PackageManager = currentActivity.Call<AndroidJavaObject>("getPackageManager");
-        AndroidJavaObject appList = PackageManager.Call<AndroidJavaObject>("getInstalledPackages", new object[] { 0 });
+        using AndroidJavaClass up = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        using AndroidJavaObject currentActivity = up.GetStatic<AndroidJavaObject>("currentActivity");
+        using AndroidJavaObject PackageManager = currentActivity.Call<AndroidJavaObject>("getPackageManager");
+        using AndroidJavaObject appList = PackageManager.Call<AndroidJavaObject>("getInstalledPackages", new object[] { 0 });
 
         int num = appList.Call<int>("size");
         for (int i = 0; i < num; i++)
         {
-            AndroidJavaObject appInfo = appList.Call<AndroidJavaObject>("get", new object[] { i });
+            using AndroidJavaObject appInfo = appList.Call<AndroidJavaObject>("get", new object[] { i });
             string packageNew = appInfo.Get<string>("packageName");
             if (packageNew.CompareTo(package) == 0)
             {
