@@ -31,8 +31,8 @@ public class AiCrateman : AIStanding {
             GameObject nade = Instantiate(crateToThrow, getEyePosition() + new Vector3(crateSpawnOffset.x * transform.localScale.x, crateSpawnOffset.y, 0), Quaternion.identity) as GameObject;
             nade.GetComponent<Rigidbody2D>().velocity = new Vector2(xDist * 3, xDist * .4f);
             nade.GetComponent<Rigidbody2D>().AddTorque(800);
-            yield return new WaitForSeconds(.05f);
-            sprRend.sprite = spriteIdle;
         }
+        yield return new WaitForSeconds(.05f);
+        sprRend.sprite = spriteIdle;
     }
 }
