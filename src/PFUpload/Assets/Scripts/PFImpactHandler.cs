@@ -77,6 +77,8 @@ public class PFImpactHandler : MonoBehaviour
                 effect.transform.rotation = rot * effect.transform.rotation;
                 // Trigger the prefab's particle system
                 var ps = effect.GetComponent<ParticleSystem>();
+                if (!ps)
+                    continue;
                 if (PFGameHandler.instance.isInArena() && ps)
                 {
                     var psc_main = ps.collision;
