@@ -10,6 +10,6 @@ public class PickupGhostBullets : PickupBaseBullet {
 			sprite.changeSprite(newSprite);
 		bullet.timesToPierce = 100;
 		bullet.timesToBounce = 0;
-		bullet.pierceLayers = 1 << LayerMask.GetMask("StaticCollision")+8;
+		bullet.pierceLayers = LayerMask.GetMask("StaticCollision");
 	}
 }

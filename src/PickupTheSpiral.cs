@@ -7,12 +7,12 @@ public class PickupTheSpiral : PickupBaseBullet {
 	public override void onActivatedBullet (SpriteAfterTickChanger sprite, Bullet bullet, GameObject obj)
 	{
 
-		if (newSprite)
+		if (newSprite && sprite)
 			sprite.changeSprite(newSprite);
 
 		bullet.timesToPierce = 100;
 		bullet.timesToBounce = 0;
-		bullet.pierceLayers = 1 << LayerMask.GetMask("StaticCollision")+8;
+		bullet.pierceLayers = LayerMask.GetMask("StaticCollision");
 
 		bullet.maxDistance *= 5;
 
