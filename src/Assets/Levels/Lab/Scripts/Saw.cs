@@ -21,14 +21,14 @@ public class Saw : MonoBehaviour {
 
 	private IEnumerator moveLeftRight(){
 		float speedo = moveSpeed;
-		Vector3 xMoveDistV = new Vector3 (xMoveDistance, 0, 0);
+		Vector3 xMoveDistV = new Vector3 (Mathf.Abs(xMoveDistance), 0, 0);
 		while (true) {
 			rb2d.MovePosition(new Vector2(rb2d.position.x + speedo * (Time.deltaTime), rb2d.position.y));
-			if(rb2d.position.x < startPos.x - xMoveDistance){
+			if(rb2d.position.x < startPos.x - xMoveDistV.x){
 				speedo *= -1;
 				rb2d.position = startPos - xMoveDistV;
 			}
-			if(rb2d.position.x > startPos.x + xMoveDistance){
+			if(rb2d.position.x > startPos.x + xMoveDistV.x){
 				speedo *= -1;
 				rb2d.position = startPos + xMoveDistV;
 			}
