@@ -109,7 +109,7 @@ public class AiMoveAround : AiComponents
             }
         }
         lastAction = Time.time;
-        timeTilNextAction = Random.Range(1, 2);
+        timeTilNextAction = Random.Range(1f, 2f);
     }
 
     /// <summary>
