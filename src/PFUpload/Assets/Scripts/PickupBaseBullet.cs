@@ -12,6 +12,7 @@ public abstract class PickupBaseBullet : PickupBase
     protected override void Remove()
     {
         PFGameHandler.instance.pickupHandler.activePickupsBullet.Remove(this);
+        base.Remove();
     }
 
     public abstract void onActivatedBullet(SpriteAfterTickChanger sprite, Bullet bullet, GameObject obj);
