@@ -122,6 +122,10 @@ public class Hitpoints : MonoBehaviour
 			Destroy(particleObject.gameObject, 5.0f);
 		}
 		
+		if (HealEvent != null)
+		{
+			HealEvent(this, new HitpointsEventArgs(hitpoints, healSource));
+		}
 	}
 
      public void ApplyDamage(float amount, GameObject damageSource)
