@@ -8,6 +8,7 @@ public class BulletPixelblaster : Bullet
 	public GameObject explosionSpawn;
 
 	private ParticleSystem pSystem;
+	private bool isApplicationQuitting;
 	#endregion
 
 	public override void Start()
@@ -34,8 +35,15 @@ public class BulletPixelblaster : Bullet
 		gameObject.transform.localScale = Vector3.one;
 	}
 
+	private void OnApplicationQuit()
+	{
+		isApplicationQuitting = true;
+	}
+
 	public void OnDestroy()
 	{
+		if (isApplicationQuitting || !pSystem)
+			return;
 		pSystem.Stop();
 		GetComponent<Explosion>().CauseExplosion();
 		GetComponent<Death>().Kill();
