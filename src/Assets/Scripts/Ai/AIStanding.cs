@@ -28,7 +28,6 @@ public abstract class AIStanding : MonoBehaviour
     {
         animator = GetComponent<Animator>();
         StartCoroutine(checkForPlayer());
-        rayCastCheckIntervall += Random.Range(0f, rayCastCheckIntervall * 0.3f);
     }
 
     void OnDisable()
@@ -42,6 +41,7 @@ public abstract class AIStanding : MonoBehaviour
         if (!started)
         {
             started = true;
+            rayCastCheckIntervall += Random.Range(0f, rayCastCheckIntervall * 0.3f);
             yield return new WaitForSeconds(Random.Range(0f, .5f));
         }
 
