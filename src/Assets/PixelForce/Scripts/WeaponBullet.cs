@@ -151,7 +151,7 @@ public class WeaponBullet : Weapon
 		{
             cameraScript = Camera.main.GetComponent<CameraFollow>();
 		}
-		else
+		if (cameraScript)
 		{
             cameraScript.shakeCamera(0.12500f, 0.075f);
 		}
