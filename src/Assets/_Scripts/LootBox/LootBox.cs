@@ -43,7 +43,7 @@ public class LootBox : MonoBehaviour {
 
 			for (int i = 0; i < amount; i++) {
 				GameObject spawnedObject = Instantiate (item.objectToSpawn, transform.position, Quaternion.Euler (0, 0, UnityEngine.Random.Range (0f, 360f))) as GameObject;
-				spawnedObject.GetComponent<Rigidbody2D> ().AddForce (new Vector2 (UnityEngine.Random.Range (-2, 2), UnityEngine.Random.Range (0, 2) * explosionStrength), ForceMode2D.Impulse);
+				spawnedObject.GetComponent<Rigidbody2D> ().AddForce (new Vector2 (UnityEngine.Random.Range (-2f, 2f), UnityEngine.Random.Range (0f, 2f) * explosionStrength), ForceMode2D.Impulse);
 			}
 		}
 	}
