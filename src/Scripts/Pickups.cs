@@ -87,6 +87,10 @@ public class Pickups : MonoBehaviour {
 			{
 				Destroy(this.gameObject,pickupSound.length);
 			}
+			else
+			{
+				Destroy(this.gameObject);
+			}
 
 		}
 
