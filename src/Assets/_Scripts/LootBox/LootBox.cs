@@ -39,7 +39,7 @@ public class LootBox : MonoBehaviour {
 
 		foreach (ObjectSpawn item in objecstsToSpawn) {
 			
-			int amount = Mathf.Max (1, item.amount + UnityEngine.Random.Range (-item.deviation, item.deviation));
+			int amount = Mathf.Max (1, item.amount + UnityEngine.Random.Range (-item.deviation, item.deviation + 1));
 
 			for (int i = 0; i < amount; i++) {
 				GameObject spawnedObject = Instantiate (item.objectToSpawn, transform.position, Quaternion.Euler (0, 0, UnityEngine.Random.Range (0f, 360f))) as GameObject;
