@@ -147,6 +147,33 @@ public class LevelObjectTests
 		Assert.False(movement.isOnPath);
 	}
 
+	// The editor's path tool: nodes made from the node prefab, one added, moved, then the track drawn through them
+	[Fact]
+	public void PathToolDrawsTheTrackThroughTheMovedNodes()
+	{
+		Game.Setup();
+		PathGenerator generator = null;
+		EngineHost.Build(() =>
+		{
+			generator = new GameObject("Track").AddComponent<PathGenerator>();
+			generator.numberOfNodes = 2;
+			generator.tile = EngineHost.Prefab("TrackTile");
+			EngineHost.SetSerializedField(generator, "node", EngineHost.Prefab("Node"));
+		});
+		EngineHost.Step();
+		generator.generateNodes();
+		generator.AddNode();
+		Transform path = generator.transform.Find("path");
+		for (int i = 0; i < 3; i++)
+		{
+			path.GetChild(i).position = new Vector3(4 * i, i % 2, 0);
+		}
+		generator.connectPath();
+		Transform track = generator.transform.Find("visualPath");
+		Assert.Equal(2, track.childCount);
+		Assert.Equal(new Vector3(6, 0.5f, 0), track.GetChild(1).position);
+	}
+
 	[Fact]
 	public void ButtonTriggersItsReceiversOnce()
 	{

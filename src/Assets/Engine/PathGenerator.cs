@@ -6,7 +6,7 @@ public class PathGenerator : MonoBehaviour
 	
 	public int numberOfNodes;
 	private GameObject path;
-	private GameObject node;
+	public GameObject node;
 	private GameObject visualPath;
 	public GameObject tile;
 
@@ -89,6 +89,7 @@ public class PathGenerator : MonoBehaviour
 	public void connectPath(){
 		
 		if (this.numberOfNodes > 0) {
+			updatePath ();
 
 			try{
 				visualPath = this.gameObject.transform.FindChild("visualPath").gameObject;
