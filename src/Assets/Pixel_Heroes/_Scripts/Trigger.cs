@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public struct Trigger<T> where T : struct {
+public class Trigger<T> where T : struct {
 
     private T baseValue;
     private T value;
