@@ -121,7 +121,9 @@ public class WarehouseTests
 		Assert.False(shop.confirmation.buttonBuy.interactable);
 		WarehouseHandler run = Warehouse(new GameObject("Spawn"));
 		run.crates[0].saveDataString = "BoughtChestGreen";
+		run.crates[0].maxAmountPerWarehouse = 1;
 		Assert.Same(run.crates[0].crate, run.getRandomCrate());
+		Assert.Null(run.getRandomCrate());
 	}
 
 	// The player walks onto the loot

@@ -56,6 +56,10 @@ public class WarehouseHandler : MonoBehaviour {
     }
 
 	public GameObject getRandomCrate() {
+		// no crate left that could spawn: all used up, locked or with no chance
+		if (!Array.Exists (crates, c => c.maxAmountPerWarehouse > 0 && c.probability > 0
+			&& (c.saveDataString == null || c.saveDataString.Length == 0 || PFSaveData.instance.getValue<bool> (c.saveDataString))))
+			return null;
 		CrateList box = crates[ UnityEngine.Random.Range(0,crates.Length)];
 		bool couldUnlock = true;
 		if (box.saveDataString != null && box.saveDataString.Length > 0) {
