@@ -99,11 +99,11 @@ public class ItemContainer : MonoBehaviour {
 	}
 
 	public Modification getRandomModification(){
-		return getRandomModification (true, 0);
+		return getRandomModification (true, Random.Range (int.MinValue, int.MaxValue));
 	}
 		
 	public Modification getRandomModification(bool trueProbability){
-		return getRandomModification (trueProbability, 0);
+		return getRandomModification (trueProbability, Random.Range (int.MinValue, int.MaxValue));
 	}
 		
 	public Modification getRandomModification(bool trueProbability, int seed){
