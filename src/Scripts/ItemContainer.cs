@@ -134,7 +134,8 @@ public class ItemContainer : MonoBehaviour {
 	}
 
 	public WeaponBullet getWeaponThatCanBeModified(int seed){
-		GameObject[] rifles = filterItemsByGroup(0, true);
+		// the bought rifles and heavy weapons; all of them if none of those can be modified
+		GameObject[] rifles = filterItemsByGroup(0, System.Array.Exists (filterItemsByGroup(0, true), r => r.GetComponent<ItemModifications> () != null));
 		GameObject o = null;
 		o = rifles [Random.Range (0, rifles.Length)];
 		if (o.GetComponent<ItemModifications> ()) {
