@@ -1,3 +1,5 @@
+using System.IO;
+using System.Text.Json.Nodes;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -19,6 +21,8 @@ public class LevelFlowTests
 		level.saveStringUnlock = "unlockedByLevel1";
 
 		Assert.True(Game.PlayLevel());
+		// the stars are on disk before the level is closed
+		Assert.Equal(2, (int)JsonNode.Parse(File.ReadAllText(PFSaveData.filePath))["lvl" + Game.LevelScene + "_stars"]["value"]);
 		LevelCompleteHandler complete = Game.LevelCompletePanel().GetComponent<LevelCompleteHandler>();
 		Assert.Equal(complete.starOff, complete.star3.sprite);
 		Assert.Equal(150, SaveKeys.getCash());

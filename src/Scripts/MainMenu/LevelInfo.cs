@@ -168,6 +168,7 @@ public class LevelInfo : MonoBehaviour
         if (tmpStars > this.getStars())
         {
             PFSaveData.instance.saveValue<int>(this.getLevelIdentifier() + "_stars", tmpStars);
+            PFSaveData.instance.writeDataToDisk();
         }
     }
 }
