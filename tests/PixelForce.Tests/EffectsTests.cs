@@ -129,9 +129,12 @@ public class EffectsTests
 			tile.updateInterval = 0.1f;
 		});
 		Assert.Equal(0.5f, MaxUv(tile.GetComponent<MeshFilter>().mesh).x, 4);
+		Mesh first = tile.GetComponent<MeshFilter>().mesh;
 
 		EngineHost.StepSeconds(0.15f);
 		Assert.Equal(1, tile.currentFrame);
+		// each frame's new mesh replaces the last one, which is destroyed
+		Assert.False(first);
 		Assert.Equal(0.75f, MaxUv(tile.GetComponent<MeshFilter>().mesh).x, 4);
 
 		for (int i = 0; i < 100 && tile.currentFrame != 3; i++)

@@ -25,6 +25,8 @@ public class TileScriptTestAnimated : TileScriptTest {
 	}
 
 	protected override void updateMesh() {
+		if (mesh)
+			DestroyImmediate (mesh);
 		mesh = new Mesh ();
 		mesh.hideFlags = HideFlags.DontSaveInEditor;
 
