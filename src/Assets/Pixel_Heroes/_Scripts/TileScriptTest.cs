@@ -33,6 +33,8 @@ public class TileScriptTest : MonoBehaviour {
 	
 	protected virtual void updateMesh() {
 
+		if (mesh)
+			DestroyImmediate (mesh);
 		mesh = new Mesh ();
 		mesh.hideFlags = HideFlags.DontSaveInEditor;
 		Vector3[] verts = Array.ConvertAll( sprite.vertices, item => { return new Vector3(item.x, item.y, 0); } );
