@@ -184,7 +184,7 @@ public class LevelObjectTests
 			door = Box("Door", new Vector3(1010, 1, 0), new Vector2(1, 2), false);
 			door.tag = "Generator";
 			door.AddComponent<Death>();
-			door.AddComponent<ReciverKill>();
+			door.AddComponent<ReceiverKill>();
 			rock = Box("Rock", new Vector3(1012, 5, 0), new Vector2(1, 1), false);
 			rock.AddComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.FreezeAll;
 			rock.AddComponent<ReceiverReleaseRigidbody>();

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class ReciverKill : ButtonReceiver
+public class ReceiverKill : ButtonReceiver
 {
     private Death deathComponent;
 
