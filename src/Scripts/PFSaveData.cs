@@ -75,7 +75,9 @@ public class PFSaveData {
 			file [pair.Key] = entry;
 		}
 		Directory.CreateDirectory (Path.GetDirectoryName (filePath));
-		File.WriteAllText (filePath, file.ToJsonString (jsonOptions));
+		// written beside it and then moved over it, so a cut-off write leaves the last whole file
+		File.WriteAllText (filePath + ".tmp", file.ToJsonString (jsonOptions));
+		File.Move (filePath + ".tmp", filePath, true);
 	}
 
 	private void loadDataFromDisk(){
@@ -84,8 +86,12 @@ public class PFSaveData {
 		try {
 			JsonObject file = JsonNode.Parse (File.ReadAllText (filePath)).AsObject ();
 			foreach (KeyValuePair<string, JsonNode> pair in file) {
-				Type type = valueTypes [(string)pair.Value ["type"]];
-				data [pair.Key] = pair.Value ["value"].Deserialize (type, jsonOptions);
+				try {
+					Type type = valueTypes [(string)pair.Value ["type"]];
+					data [pair.Key] = pair.Value ["value"].Deserialize (type, jsonOptions);
+				} catch (Exception e) {
+					Debug.LogError ("Could not load the saved value " + pair.Key + ": " + e.Message);
+				}
 			}
 		} catch (Exception e) {
 			Debug.LogError ("Could not load save data from " + filePath + ": " + e.Message);

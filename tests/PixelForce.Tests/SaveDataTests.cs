@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -35,6 +36,19 @@ public class SaveDataTests
 		Assert.Equal(0, PFSaveData.instance.getValue<int>("never"));
 		Assert.Null(PFSaveData.instance.getValue<string>("never"));
 		Assert.Null(PFSaveData.instance.getValue<List<int>>("never"));
+	}
+
+	[Fact]
+	public void AnEntryThatCannotBeReadLeavesTheRestOfTheSave()
+	{
+		Game.Setup();
+		SaveKeys.addCash(100);
+		PFSaveData.instance.writeDataToDisk();
+		string file = File.ReadAllText(PFSaveData.filePath);
+		File.WriteAllText(PFSaveData.filePath, file.Insert(file.IndexOf('{') + 1, "\"newerKey\": {\"type\": \"double\", \"value\": 1.5},"));
+
+		PFSaveData.reload();
+		Assert.Equal(100, SaveKeys.getCash());
 	}
 
 	[Fact]
