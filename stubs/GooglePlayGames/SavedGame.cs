@@ -45,6 +45,11 @@ namespace GooglePlayGames.BasicApi.SavedGame
 	{
 		public class Builder
 		{
+			public Builder WithUpdatedPlayedTime(TimeSpan newPlayedTime)
+			{
+				return this;
+			}
+
 			public SavedGameMetadataUpdate Build()
 			{
 				return new SavedGameMetadataUpdate();

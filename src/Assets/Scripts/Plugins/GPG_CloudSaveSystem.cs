@@ -66,7 +66,9 @@ public class GPG_CloudSaveSystem : MonoBehaviour
 		if (isSaving) {
 			PFSaveData.instance.writeDataToDisk();
 			byte[] data = File.ReadAllBytes(PFSaveData.filePath);
-			SavedGameMetadataUpdate update = new SavedGameMetadataUpdate.Builder().Build();
+			// the played time lets the longest-playtime strategy pick this save in a conflict
+			SavedGameMetadataUpdate update = new SavedGameMetadataUpdate.Builder()
+				.WithUpdatedPlayedTime(System.TimeSpan.FromSeconds(PFGameHandler.instance.statistikObject.totalTimePlayed)).Build();
 			savedGameClient.CommitUpdate(game, update, data, OnSavedGameWritten);
 		} else {
 			savedGameClient.ReadBinaryData(game, OnSavedGameDataRead);
