@@ -168,7 +168,7 @@ public class WarehouseTests
 		return infos;
 	}
 
-	// The "Warehouse" scene: ground, spawn point, camera, the run (3 s) and the crate spawner above the player
+	// The "Warehouse" scene: ground, spawn point, camera, the run (3 s, two crates for its three spawns) and the crate spawner above the player
 	static void WarehouseScene()
 	{
 		GameObject ground = new GameObject("Ground");
@@ -187,7 +187,9 @@ public class WarehouseTests
 		SpawnBoxPosition spawnBox = spawner.AddComponent<SpawnBoxPosition>();
 		spawnBox.spawnIntervall = 1f;
 		spawnBox.particleSystemToSpawn = EngineHost.Prefab("Dust");
-		Warehouse(spawner).timeLeft = 3f;
+		WarehouseHandler run = Warehouse(spawner);
+		run.timeLeft = 3f;
+		run.crates[0].maxAmountPerWarehouse = 2;
 	}
 
 	// The run (WarehouseHandler with its texts and windows) dropping one crate kind: 2 cash loot

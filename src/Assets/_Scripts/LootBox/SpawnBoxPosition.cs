@@ -21,7 +21,10 @@ public class SpawnBoxPosition : MonoBehaviour {
 			timer = 0;
 
 			Vector3 pos = new Vector3 (Random.Range (-4f, 4f), Random.Range (0f, 2f), 0);
-			GameObject p_ = Instantiate ( WarehouseHandler.instance.getRandomCrate () , transform.position + pos, Quaternion.identity) as GameObject;
+			GameObject crate = WarehouseHandler.instance.getRandomCrate ();
+			if (!crate)
+				return;
+			GameObject p_ = Instantiate ( crate , transform.position + pos, Quaternion.identity) as GameObject;
 			p_.GetComponent<Rigidbody2D> ().AddForce (new Vector2 (Random.Range (-60f, 60f), 50), ForceMode2D.Impulse);
 
             if (!PFGameHandler.instance.powersaveMode) {
