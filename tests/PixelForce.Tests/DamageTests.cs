@@ -93,6 +93,25 @@ public class DamageTests
 	}
 
 	[Fact]
+	public void BarrelSwitchedOffAndOnStillDiesAndExplodes()
+	{
+		StartLevel();
+		GameObject barrel = null;
+		EngineHost.Build(() => barrel = AddOilBarrel(new Vector3(2f, 1f, 0f)));
+		Hitpoints enemyHP = Enemies()[0].GetComponent<Hitpoints>();
+		EngineHost.Step();
+		barrel.SetActive(false);
+		EngineHost.Step();
+		barrel.SetActive(true);
+
+		barrel.GetComponent<Hitpoints>().ApplyDamage(1f, PFGameHandler.instance.player.gameObject);
+		EngineHost.Step();
+
+		Assert.True(barrel == null);
+		Assert.Equal(2f - 1.2f, enemyHP.hitpoints, 3);
+	}
+
+	[Fact]
 	public void ArmourImmunityAndBarbedWireRules()
 	{
 		Game.Setup();

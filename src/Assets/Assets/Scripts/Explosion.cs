@@ -59,8 +59,6 @@ public class Explosion : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        this.deathComponent = GetComponent<Death>();
-        this.deathComponent.DeathEvent += OnDeath;
         this.hpComponent = GetComponent<Hitpoints>();
         if (this.hpComponent)
         {
@@ -89,6 +87,12 @@ public class Explosion : MonoBehaviour
         {
             this.damageLayers = this.damageLayers | 1 << LayerMask.NameToLayer("StaticCollision");
         }
+    }
+
+    void OnEnable()
+    {
+        this.deathComponent = GetComponent<Death>();
+        this.deathComponent.DeathEvent += OnDeath;
     }
 
     void OnDisable()

@@ -130,6 +130,12 @@ public class Death : MonoBehaviour
 
     public void OnEnable()
     {
+        if (hitpointsScript)
+        {
+            hitpointsScript.HitEvent -= OnHit;
+            hitpointsScript.HitEvent += OnHit;
+        }
+
         if (timeToLive > 0)
         {
             Invoke("OnDeathEvent", timeToLive);

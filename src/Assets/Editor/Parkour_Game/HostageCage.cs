@@ -5,7 +5,7 @@ public class HostageCage : MonoBehaviour
     private Death deathComponent;
 
     // Use this for initialization
-    void Start()
+    void OnEnable()
     {
         deathComponent = GetComponent<Death>();
         deathComponent.DeathEvent += FreeHostages;
