@@ -112,6 +112,24 @@ public class DamageTests
 	}
 
 	[Fact]
+	public void BarrelFireSitsAtItsOffsetFromTheBarrel()
+	{
+		StartLevel();
+		GameObject fire = null;
+		EngineHost.Build(() =>
+		{
+			GameObject barrel = AddOilBarrel(new Vector3(-4f, 1f, 0f));
+			fire = Prefabs.Child(barrel, "Fire");
+			fire.AddComponent<ParticleSystem>();
+			barrel.GetComponent<Explosion>().fire = fire;
+			barrel.GetComponent<Explosion>().fireOffset = new Vector3(0f, 1f, 0f);
+		});
+		EngineHost.Step();
+
+		Assert.Equal(new Vector3(-4f, 2f, 0f), fire.transform.position);
+	}
+
+	[Fact]
 	public void ArmourImmunityAndBarbedWireRules()
 	{
 		Game.Setup();

@@ -66,7 +66,7 @@ public class Explosion : MonoBehaviour
         }
         if (this.fire)
         {
-            this.fire.transform.position = this.fireOffset;
+            this.fire.transform.position = this.transform.position + this.fireOffset;
         }
         this.timeTillDeath = this.deathComponent.timeToLive;
 
