@@ -145,6 +145,33 @@ public class WeaponTests
 	}
 
 	[Fact]
+	public void EnemyPixelblasterFiresWithoutThePlayersCoins()
+	{
+		Boot();
+		StartLevel(null, 0);
+		SaveKeys.addPixelCoins(5);
+		WeaponPixelblaster blaster = Gun<WeaponPixelblaster>("pixelblaster", Prefabs.Bullet);
+		PFNpcController npc = null;
+		EngineHost.Build(() =>
+		{
+			GameObject go = Object.Instantiate(Prefabs.Enemy, new Vector3(-3f, 0.8f, 0f), Quaternion.identity);
+			npc = go.AddComponent<PFNpcController>();
+			npc.weaponAnchor = Prefabs.Child(go, "Anchor").transform;
+			npc.primarySlot = blaster;
+			go.AddComponent<PFCharacterMovement>();
+		});
+		EngineHost.Step(2);
+
+		npc.Shoot(true);
+		EngineHost.Step(3);
+		npc.Shoot(false);
+
+		Assert.NotEmpty(Object.FindObjectsOfType<Bullet>());
+		Assert.Equal(5, SaveKeys.getPixelCoins());
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
 	public void EnemyRocketHomesOnThePlayer()
 	{
 		Boot();

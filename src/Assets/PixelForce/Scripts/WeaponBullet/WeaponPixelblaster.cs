@@ -29,7 +29,7 @@ public class WeaponPixelblaster : WeaponBullet
 	{
 		base.Use(movementComponent);
 
-		if (hasAmmo())
+		if (holder.tag == "Player" && hasAmmo())
 		{
 			SaveKeys.addPixelCoins(-1);
 		}
