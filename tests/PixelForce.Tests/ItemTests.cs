@@ -118,6 +118,29 @@ public class ItemTests
 		Assert.Empty(EngineHost.Exceptions);
 	}
 
+	// The player's item has hidden the force bar when an enemy's item wakes
+	[Theory]
+	[InlineData(false)]
+	public void EnemyItemWakesAfterTheForceBarIsHidden(bool consumable)
+	{
+		Boot();
+		StartLevel(null);
+		Item item = consumable ? Prefabs.Medipack.GetComponent<Item>() : ItemPrefab<ItemClaymore>("claymore");
+		PFNpcController npc = null;
+		EngineHost.Build(() =>
+		{
+			GameObject go = Object.Instantiate(Prefabs.Enemy, new Vector3(-3f, 0.8f, 0f), Quaternion.identity);
+			npc = go.AddComponent<PFNpcController>();
+			npc.weaponAnchor = go.transform;
+			npc.itemSlot = item;
+			go.AddComponent<PFCharacterMovement>();
+		});
+		EngineHost.Step(2);
+
+		Assert.IsType(item.GetType(), npc.getItem());
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
 	// The stat each perk raises at level 3: damage multiplier, primary cooldown, speed, jump, camera size
 	[Theory]
 	[InlineData(ItemPerk.PERKTYPE.DAMAGE, 0, 1f, 0.15f)]

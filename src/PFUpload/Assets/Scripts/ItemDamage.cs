@@ -14,7 +14,8 @@ public abstract class ItemDamage : Item {
     {
         if (!barFG)
         {
-            barFG = GameObject.Find("GrenadeForceBar").transform;
+            GameObject bar = GameObject.Find("GrenadeForceBar");
+            barFG = bar ? bar.transform : null;
             if (barFG)
                 barFG.parent.gameObject.SetActive(false);
         }
