@@ -121,6 +121,7 @@ public class ItemTests
 	// The player's item has hidden the force bar when an enemy's item wakes
 	[Theory]
 	[InlineData(false)]
+	[InlineData(true)]
 	public void EnemyItemWakesAfterTheForceBarIsHidden(bool consumable)
 	{
 		Boot();

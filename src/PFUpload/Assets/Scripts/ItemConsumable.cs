@@ -15,9 +15,9 @@ public abstract class ItemConsumable : Item
     public override void Awake()
     {
         base.Awake();
-        Transform parent = GameObject.Find("GrenadeForceBar").transform;
+        GameObject parent = GameObject.Find("GrenadeForceBar");
         if (parent)
-            parent.parent.gameObject.SetActive(false);
+            parent.transform.parent.gameObject.SetActive(false);
     }
 
     public override bool CanUse()
