@@ -47,6 +47,9 @@ public class PickupFlashbang : PickupBase {
 		foreach(GameObject enemy in enemies){
 			AiFindEnemy ai = enemy.GetComponent<AiFindEnemy>();
 			AIStanding aiS = enemy.GetComponent<AIStanding>();
+			if(!lastEnemyViewDistance.ContainsKey(enemy.name)){
+				continue;
+			}
 
 			if(ai){
 				ai.targetRadius = lastEnemyViewDistance[enemy.name];

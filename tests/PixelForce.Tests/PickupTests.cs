@@ -174,6 +174,23 @@ public class PickupTests
 		Assert.Equal(2f, hp.hitpoints);
 	}
 
+	[Fact]
+	public void FlashbangGivesTheEnemiesTheirSightBackWhenOneCameMeanwhile()
+	{
+		StartLevel();
+		AiFindEnemy first = AddSeeingEnemy("Scout");
+		PlaceMarker(PickupPrefab<PickupFlashbang>("Flashbang", null), PlayerPosition());
+		EngineHost.Step(3);
+		Assert.Equal(0f, first.targetRadius);
+
+		AiFindEnemy newcomer = AddSeeingEnemy("Newcomer");
+		EngineHost.StepSeconds(15f);
+
+		Assert.Equal(10f, first.targetRadius);
+		Assert.Equal(10f, newcomer.targetRadius);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
 	private static void StartLevel(float difficulty = 1f)
 	{
 		Game.Setup();
@@ -183,6 +200,21 @@ public class PickupTests
 		Game.SelectLevel();
 		Game.StartLevel();
 		EngineHost.Step(3);
+	}
+
+	private static AiFindEnemy AddSeeingEnemy(string name)
+	{
+		AiFindEnemy find = null;
+		EngineHost.Build(() =>
+		{
+			GameObject go = UnityEngine.Object.Instantiate(Enemy, new Vector3(-6f, 0.8f, 0f), Quaternion.identity);
+			go.name = name;
+			go.AddComponent<PFNpcController>();
+			go.AddComponent<PFCharacterMovement>();
+			find = go.AddComponent<AiFindEnemy>();
+			find.targetRadius = 10f;
+		});
+		return find;
 	}
 
 	private static Vector3 PlayerPosition()
