@@ -17,13 +17,17 @@ public class PickupHaste : PickupBase {
 		PFGameHandler.instance.playerMovementComponent.MaxSpeed *= 1 + (percent / 100);
 		PFGameHandler.instance.playerMovementComponent.Acceleration *= 1 + (percent / 100);
 		PFGameHandler.instance.playerMovementComponent.BreakForce *= 1 + (percent / 100);
+		// from here on they hold what this haste added (the setters cap it), and Reset takes only that off again
+		previousmaxSpeed = PFGameHandler.instance.playerMovementComponent.MaxSpeed - previousmaxSpeed;
+		previousAccelleration = PFGameHandler.instance.playerMovementComponent.Acceleration - previousAccelleration;
+		previousBreakforce = PFGameHandler.instance.playerMovementComponent.BreakForce - previousBreakforce;
 		Invoke("Reset", time);
 	}
 
 	void Reset(){
-		PFGameHandler.instance.playerMovementComponent.MaxSpeed = previousmaxSpeed;
-		PFGameHandler.instance.playerMovementComponent.Acceleration = previousAccelleration;
-		PFGameHandler.instance.playerMovementComponent.BreakForce = previousBreakforce;
+		PFGameHandler.instance.playerMovementComponent.MaxSpeed -= previousmaxSpeed;
+		PFGameHandler.instance.playerMovementComponent.Acceleration -= previousAccelleration;
+		PFGameHandler.instance.playerMovementComponent.BreakForce -= previousBreakforce;
 		Remove ();
 	}
 }

@@ -31,6 +31,15 @@ public class PickupTests
 		EngineHost.StepSeconds(1.1f);
 		Assert.Equal(speed, movement.MaxSpeed, 3);
 		Assert.Empty(PFGameHandler.instance.pickupHandler.activePickups);
+
+		// two that overlap end with the speed from before them
+		PlaceMarker(prefab, PlayerPosition());
+		EngineHost.StepSeconds(0.5f);
+		PlaceMarker(prefab, PlayerPosition());
+		EngineHost.Step(3);
+		Assert.Equal(speed * 2.25f, movement.MaxSpeed, 3);
+		EngineHost.StepSeconds(1.5f);
+		Assert.Equal(speed, movement.MaxSpeed, 3);
 		Assert.Empty(EngineHost.Exceptions);
 	}
 
