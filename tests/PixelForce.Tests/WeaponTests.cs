@@ -109,6 +109,26 @@ public class WeaponTests
 	}
 
 	[Fact]
+	public void LaserFiredAgainBeforeItIsFullRechargesAtItsOwnRate()
+	{
+		Boot();
+		WeaponLaser prefab = Laser();
+		prefab.energyIncreaseAmount = 10;
+		StartLevel(prefab.gameObject, 0);
+		WeaponLaser laser = Object.FindObjectOfType<WeaponLaser>();
+
+		Fire(5);
+		EngineHost.Step(2);
+		Fire(5);
+		EngineHost.Step(2);
+		int energy = laser.energy;
+		EngineHost.StepSeconds(1.5f);
+
+		Assert.Equal(energy + 10, laser.energy);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
 	public void EmptyRifleSwitchesToPistolAndSwitchButtonSwapsBack()
 	{
 		Boot();

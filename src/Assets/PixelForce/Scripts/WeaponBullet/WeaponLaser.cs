@@ -163,6 +163,7 @@ public class WeaponLaser : Weapon
 		audioSource.Stop();
 		audioSource.loop = false;
 
+		CancelInvoke("increaseEnergy");
 		InvokeRepeating("increaseEnergy", 0, energyIncreaseSpeed);
 		if (!hasAmmo())
 		{
