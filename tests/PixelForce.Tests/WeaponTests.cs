@@ -129,6 +129,31 @@ public class WeaponTests
 	}
 
 	[Fact]
+	public void LaserSwitchedAwayWhileFiringFiresAgainAfterSwitchingBack()
+	{
+		Boot();
+		StartLevel(Laser().gameObject, 0);
+		WeaponLaser laser = Object.FindObjectOfType<WeaponLaser>();
+		EngineHost.SetAxis("Fire1", 1f);
+		EngineHost.Step(3);
+		for (int i = 0; i < 2; i++)
+		{
+			EngineHost.SetButton("SwitchWeapon", true);
+			EngineHost.Step();
+			EngineHost.SetButton("SwitchWeapon", false);
+			EngineHost.Step(10);
+		}
+		EngineHost.SetAxis("Fire1", 0f);
+		EngineHost.StepSeconds(2f);
+		Assert.Same(laser, PFGameHandler.instance.player.CurrentWeapon);
+		int energy = laser.energy;
+
+		Fire(3);
+		Assert.Equal(energy - laser.energyReductionAmount, laser.energy);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
 	public void EmptyRifleSwitchesToPistolAndSwitchButtonSwapsBack()
 	{
 		Boot();

@@ -56,6 +56,16 @@ public class WeaponLaser : Weapon
 
 	}
 
+	// Switching weapons while firing deactivates the laser, which stops Fire before its end switches the beam off
+	void OnDisable()
+	{
+		if (line)
+		{
+			line.enabled = false;
+		}
+		laserRunning = false;
+	}
+
 	private void increaseEnergy()
 	{
 		if (energy < 100)
