@@ -134,8 +134,10 @@ public class ItemContainer : MonoBehaviour {
 	}
 
 	public WeaponBullet getWeaponThatCanBeModified(int seed){
-		// the bought rifles and heavy weapons; all of them if none of those can be modified
-		GameObject[] rifles = filterItemsByGroup(0, System.Array.Exists (filterItemsByGroup(0, true), r => r.GetComponent<ItemModifications> () != null));
+		GameObject[] rifles = filterItemsByGroup(0, true);
+		// all rifles and heavy weapons if none of the bought ones can be modified
+		if (!System.Array.Exists (rifles, r => r.GetComponent<ItemModifications> () != null))
+			rifles = filterItemsByGroup(0, false);
 		GameObject o = null;
 		o = rifles [Random.Range (0, rifles.Length)];
 		if (o.GetComponent<ItemModifications> ()) {
