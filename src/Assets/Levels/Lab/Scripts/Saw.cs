@@ -37,7 +37,7 @@ public class Saw : MonoBehaviour {
 
 	}
 	
-	// Update is called once per gameLogic
+	// Update is called once per frame
 	void Update () {
 		GetComponent<Rigidbody2D>().angularVelocity = rotationSpeed;
 	}

@@ -48,7 +48,7 @@ public class Sentry : MonoBehaviour {
 		InvokeRepeating("CheckForEnemy", 0.0f, enemyCheckIntervall);
 	}
 	
-	// Update is called once per gameLogic
+	// Update is called once per frame
 	void Update () {
 		if (target != null && !focusTarget && !running) {
 			ManageRotation();
