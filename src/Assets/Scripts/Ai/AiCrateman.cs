@@ -18,10 +18,10 @@ public class AiCrateman : AIStanding {
 
     public override void doTask()
     {
-        StartCoroutine(doTaski());
+        StartCoroutine(throwCrate());
     }
 
-    IEnumerator doTaski()
+    IEnumerator throwCrate()
     {
         sprRend.sprite = spriteThrowing;
         yield return new WaitForSeconds(0.4f);

@@ -14,19 +14,19 @@ public class LootItemRandomUpgrade: LootItem {
 	void setRandomUpgrade (GameObject [] list) {
 		typeOfUpgrade = list [Random.Range (0, list.Length)].GetComponent<ItemInfo>();
 
-		if (isValidUpgrade ( typeOfUpgrade )) {
+		if (isInvalidUpgrade ( typeOfUpgrade )) {
 			//if 25 tries still cant find a item we break and selct one of the valid upgrades
 			if (upgradeTries >= 25) {
 				//set the random upgrade to the last valid item we find
 				foreach (GameObject item in list) {
 					ItemInfo item_ = item.GetComponent<ItemInfo> ();
-					if (!isValidUpgrade (item_)) {
+					if (!isInvalidUpgrade (item_)) {
 						typeOfUpgrade = item_;
 					}
 				}
 
 				//if we didnt find any valid upgrade, we dont give anything. (this item will be aborted)
-				if (isValidUpgrade (typeOfUpgrade) ) {
+				if (isInvalidUpgrade (typeOfUpgrade) ) {
 					Destroy (gameObject);
 				}
 			} else {
@@ -36,7 +36,7 @@ public class LootItemRandomUpgrade: LootItem {
 		}
 	}
 
-	bool isValidUpgrade(ItemInfo inf) {
+	bool isInvalidUpgrade(ItemInfo inf) {
 		return  inf.isMaxLevel() || (inf is ItemInfoAmmo) || inf.forceLevel1 || !inf.canBuyWithCash() || inf.isSpecialItem;
 	}
 

@@ -28,7 +28,7 @@ public class Sentry : MonoBehaviour {
 
 	public float waitTimeBeforeShooting=1;
 	
-	private bool ngrnrd = false;
+	private bool rotationSoundPlaying = false;
 
 
 	// Use this for initialization
@@ -82,10 +82,10 @@ public class Sentry : MonoBehaviour {
 	}
 
 	void ManageRotation(){
-		if(!this.ngrnrd)
+		if(!this.rotationSoundPlaying)
 		{
 			this.audioSourceRotation.Play();
-			this.ngrnrd = true;
+			this.rotationSoundPlaying = true;
 		}
 		Vector3 dir = new Vector3(target.transform.position.x,target.transform.position.y+0.5f,target.transform.position.z) - transform.position;
 		float angle = Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg;
@@ -98,7 +98,7 @@ public class Sentry : MonoBehaviour {
 			if (shootHit && shootHit.transform.tag == enemyTag){
 				focusTarget = true;
 				audioSourceRotation.Stop();
-				ngrnrd = false;
+				rotationSoundPlaying = false;
 			}
 		}
 	}
@@ -125,13 +125,13 @@ public class Sentry : MonoBehaviour {
 				if(checkHit.transform.tag != enemyTag || Vector3.Distance(target.transform.position,gameObject.transform.position)>targetRadius+1)
 				{
 					target = null;
-					ngrnrd = false;
+					rotationSoundPlaying = false;
 					audioSourceRotation.Stop();
 				}
 			}
 			else{
 				target = null;
-				ngrnrd = false;
+				rotationSoundPlaying = false;
 				audioSourceRotation.Stop();
 			}
 		}
