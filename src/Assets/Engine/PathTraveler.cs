@@ -28,10 +28,10 @@ public class PathTraveler : MonoBehaviour {
 
 		if (pathGeneratorScript != null) {
 			nodes = pathGeneratorScript.getNodes ();
-			leftMinecart = Instantiate (containerSkin, new Vector3 (nodes [0].x + 0.5f, nodes [0].y + 0.111f, nodes [0].z), Quaternion.Euler (0, 0, 0)) as GameObject;
+			leftMinecart = Instantiate (containerSkin, new Vector3 (nodes [0].x + 0.5f, nodes [0].y + 0.111f, nodes [0].z), Quaternion.Euler (0, 0, 0));
 
 
-			rightMinecart = Instantiate (containerSkin, new Vector3 (nodes [nodes.Length - 1].x + -0.5f, nodes [nodes.Length - 1].y + 0.111f, nodes [nodes.Length - 1].z), Quaternion.Euler (0, 0, 0)) as GameObject;
+			rightMinecart = Instantiate (containerSkin, new Vector3 (nodes [nodes.Length - 1].x + -0.5f, nodes [nodes.Length - 1].y + 0.111f, nodes [nodes.Length - 1].z), Quaternion.Euler (0, 0, 0));
 
 			leftMinecart.transform.parent = gameObject.transform;
 			rightMinecart.transform.parent = gameObject.transform;
@@ -88,18 +88,18 @@ public class PathTraveler : MonoBehaviour {
 
 				GameObject container;
 				if(nodes[0].x > nodes[1].x){
-					container = Instantiate(this.container,nodes[0],Quaternion.Euler(0,-90,0)) as GameObject;
+					container = Instantiate(this.container,nodes[0],Quaternion.Euler(0,-90,0));
 
 				}
 				else{
-					container = Instantiate(this.container,nodes[0],Quaternion.Euler(0,90,0)) as GameObject;
+					container = Instantiate(this.container,nodes[0],Quaternion.Euler(0,90,0));
 				}
 				container.transform.parent = this.transform;
 				
 				
 				if(containerSkin)
 				{
-					GameObject skin = Instantiate(this.containerSkin, this.transform.position,Quaternion.Euler(0,0,0)) as GameObject;
+					GameObject skin = Instantiate(this.containerSkin, this.transform.position,Quaternion.Euler(0,0,0));
 					skin.transform.rotation = Quaternion.Euler(new Vector3(0,0,0));
 					skin.transform.position = new Vector2(container.transform.position.x,container.transform.position.y+0.111f);
 					skin.transform.parent = container.transform;

@@ -23,7 +23,7 @@ public class SpawnEffectOnHitEvent : MonoBehaviour {
 	void hitEvent (object sender, HitpointsEventArgs e)
 	{
 		foreach(Spawns spawn in this.spawnEffects){
-			GameObject spawnedObject = GameObject.Instantiate(spawn.objectToSpawn, this.transform.position + spawn.spawnOffset, Quaternion.Euler(spawn.eulerRotation)) as GameObject;
+			GameObject spawnedObject = GameObject.Instantiate(spawn.objectToSpawn, this.transform.position + spawn.spawnOffset, Quaternion.Euler(spawn.eulerRotation));
 
 			ParticleSystem particleSystem = spawnedObject.GetComponent<ParticleSystem>();
 

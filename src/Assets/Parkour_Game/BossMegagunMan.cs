@@ -218,7 +218,7 @@ public class BossMegagunMan : MonoBehaviour {
         float strength = Random.Range(minThrowStrength, maxThrowStrength);
         strength *= transform.localScale.x;
 
-        GameObject b = Instantiate(objectToThrow, spawnPos.position, Quaternion.identity) as GameObject;
+        GameObject b = Instantiate(objectToThrow, spawnPos.position, Quaternion.identity);
         Rigidbody2D bRb = b.GetComponent<Rigidbody2D>();
         bRb.velocity = new Vector2(strength * 1f, Mathf.Abs(strength * 2f));
         bRb.AddTorque(3f);
@@ -231,7 +231,7 @@ public class BossMegagunMan : MonoBehaviour {
 
     void Shoot()
     {
-        GameObject b = Instantiate(objectToShoot, muzzle.position, muzzle.rotation) as GameObject;
+        GameObject b = Instantiate(objectToShoot, muzzle.position, muzzle.rotation);
         b.gameObject.layer = LayerMask.NameToLayer("BulletEnemy");
 
         float spray = Random.Range(-sprayValue, sprayValue);

@@ -118,7 +118,7 @@ public class Hitpoints : MonoBehaviour
 		
 		if(healParticles)
 		{
-			GameObject particleObject = Instantiate(healParticles.gameObject, transform.position, Quaternion.identity) as GameObject;
+			GameObject particleObject = Instantiate(healParticles.gameObject, transform.position, Quaternion.identity);
 			Destroy(particleObject.gameObject, 5.0f);
 		}
 		

@@ -18,7 +18,7 @@ public class BloodSplatter : MonoBehaviour
     {
         if (!blood)
         {
-            GameObject bl = Instantiate(bloodEffect, transform.position + spawnOffset, Quaternion.identity) as GameObject;
+            GameObject bl = Instantiate(bloodEffect, transform.position + spawnOffset, Quaternion.identity);
             blood = bl.GetComponent<ParticleSystem>();
         }
         else

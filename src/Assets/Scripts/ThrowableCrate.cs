@@ -21,7 +21,7 @@ public class ThrowableCrate : MonoBehaviour
         AudioSource.PlayClipAtPoint(deathClip, transform.position);
         if (destroyAnimation != null)
         {
-            GameObject anim = (GameObject)Instantiate(destroyAnimation, transform.position, Quaternion.identity);
+            GameObject anim = Instantiate(destroyAnimation, transform.position, Quaternion.identity);
             Destroy(anim, 0.33f);
         }
         Destroy(gameObject);

@@ -31,7 +31,7 @@ public class Water : MonoBehaviour {
         // Instanciate waterParticles
         if (this.waterParticles)
         {
-            GameObject tempObj = Instantiate(this.waterParticles, other.transform.position, this.waterParticles.transform.rotation) as GameObject;
+            GameObject tempObj = Instantiate(this.waterParticles, other.transform.position, this.waterParticles.transform.rotation);
             Destroy(tempObj, 2f);
         }
     }

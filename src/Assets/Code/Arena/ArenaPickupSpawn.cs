@@ -11,7 +11,7 @@ public class ArenaPickupSpawn : MonoBehaviour {
 
 	public void rollPickup() {
         if(forcePickup) {
-            spawnedPickup = Instantiate(forcePickup, transform.position, Quaternion.identity) as GameObject;
+            spawnedPickup = Instantiate(forcePickup, transform.position, Quaternion.identity);
         } else {
 			tryRoll();
 		}
@@ -34,7 +34,7 @@ public class ArenaPickupSpawn : MonoBehaviour {
             if(!handler.pickups[lastTmpId].allowMultiple) {
 				spawnedPickups.Add(lastTmpId);
 			}
-			spawnedPickup = Instantiate(handler.pickups[lastTmpId].gameObject, transform.position, Quaternion.identity) as GameObject;
+			spawnedPickup = Instantiate(handler.pickups[lastTmpId].gameObject, transform.position, Quaternion.identity);
 		}
     }
 

@@ -131,7 +131,7 @@ public class WeaponBullet : Weapon
 
 	public virtual void FireBullet()
 	{
-		GameObject spawnedBullet = (UnityEngine.Object.Instantiate(bulletToShoot, muzzle.position, muzzle.rotation)) as GameObject;
+		GameObject spawnedBullet = UnityEngine.Object.Instantiate(bulletToShoot, muzzle.position, muzzle.rotation);
 		Bullet bulletScript = spawnedBullet.GetComponent<Bullet>();
 
 		spawnedBullet.gameObject.layer = holder.tag == "Player" ? LayerMask.NameToLayer("BulletPlayer") : LayerMask.NameToLayer("BulletEnemy");

@@ -20,7 +20,7 @@ public class AIStandingGrenademan : AIStanding
             xDist = playerTransform.position.x - transform.position.x;
         }
 
-        GameObject nade = Instantiate(grenadeToThrow, getEyePosition(), Quaternion.identity) as GameObject;
+        GameObject nade = Instantiate(grenadeToThrow, getEyePosition(), Quaternion.identity);
         nade.GetComponent<Rigidbody2D>().velocity = new Vector2(xDist * 1.5f, Mathf.Abs(xDist * 1.5f));
         nade.GetComponent<Rigidbody2D>().AddTorque(throwableTorque);
     }

@@ -58,7 +58,7 @@ public class AIStandingSniperman : AIStanding
     void FireBullet()
     {
         audioS.PlayOneShot(sniperSound);
-        GameObject bullet = Instantiate(bulletToShoot, weaponFront.position, weaponFront.rotation) as GameObject;
+        GameObject bullet = Instantiate(bulletToShoot, weaponFront.position, weaponFront.rotation);
         Bullet b = bullet.GetComponent<Bullet>();
 
         bullet.gameObject.layer = LayerMask.NameToLayer("BulletEnemy");

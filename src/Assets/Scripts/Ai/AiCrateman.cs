@@ -28,7 +28,7 @@ public class AiCrateman : AIStanding {
         if (playerTransform != null && transform != null)
         {
             float xDist = playerTransform.position.x - transform.position.x;
-            GameObject nade = Instantiate(crateToThrow, getEyePosition() + new Vector3(crateSpawnOffset.x * transform.localScale.x, crateSpawnOffset.y, 0), Quaternion.identity) as GameObject;
+            GameObject nade = Instantiate(crateToThrow, getEyePosition() + new Vector3(crateSpawnOffset.x * transform.localScale.x, crateSpawnOffset.y, 0), Quaternion.identity);
             nade.GetComponent<Rigidbody2D>().velocity = new Vector2(xDist * 3, xDist * .4f);
             nade.GetComponent<Rigidbody2D>().AddTorque(800);
         }

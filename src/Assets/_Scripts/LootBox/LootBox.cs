@@ -42,7 +42,7 @@ public class LootBox : MonoBehaviour {
 			int amount = Mathf.Max (1, item.amount + UnityEngine.Random.Range (-item.deviation, item.deviation + 1));
 
 			for (int i = 0; i < amount; i++) {
-				GameObject spawnedObject = Instantiate (item.objectToSpawn, transform.position, Quaternion.Euler (0, 0, UnityEngine.Random.Range (0f, 360f))) as GameObject;
+				GameObject spawnedObject = Instantiate (item.objectToSpawn, transform.position, Quaternion.Euler (0, 0, UnityEngine.Random.Range (0f, 360f)));
 				spawnedObject.GetComponent<Rigidbody2D> ().AddForce (new Vector2 (UnityEngine.Random.Range (-2f, 2f), UnityEngine.Random.Range (0f, 2f) * explosionStrength), ForceMode2D.Impulse);
 			}
 		}

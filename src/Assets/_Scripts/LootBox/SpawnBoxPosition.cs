@@ -24,7 +24,7 @@ public class SpawnBoxPosition : MonoBehaviour {
 			GameObject crate = WarehouseHandler.instance.getRandomCrate ();
 			if (!crate)
 				return;
-			GameObject p_ = Instantiate ( crate , transform.position + pos, Quaternion.identity) as GameObject;
+			GameObject p_ = Instantiate ( crate , transform.position + pos, Quaternion.identity);
 			p_.GetComponent<Rigidbody2D> ().AddForce (new Vector2 (Random.Range (-60f, 60f), 50), ForceMode2D.Impulse);
 
             if (!PFGameHandler.instance.powersaveMode) {

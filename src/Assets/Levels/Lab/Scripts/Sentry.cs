@@ -66,7 +66,7 @@ public class Sentry : MonoBehaviour {
 		yield return new WaitForSeconds(waitTimeBeforeShooting);
 		this.anim.SetTrigger("startShooting");
 		while(target != null && shootHit && shootHit.transform.tag == enemyTag){
-			GameObject bullet =(GameObject) Instantiate(bulletToShoot, muzzle.position, muzzle.rotation);
+			GameObject bullet = Instantiate(bulletToShoot, muzzle.position, muzzle.rotation);
 			bullet.gameObject.layer = bulletLayer;
 			bullet.GetComponent<Rigidbody2D>().AddForce(transform.right*40f,ForceMode2D.Impulse);
 			Bullet bulletScript = bullet.GetComponent<Bullet>();

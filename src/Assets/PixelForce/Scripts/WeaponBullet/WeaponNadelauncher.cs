@@ -13,7 +13,7 @@ public class WeaponNadelauncher : WeaponBullet
 
     public override void FireBullet()
     {
-		GameObject spawnedBullet = (UnityEngine.Object.Instantiate(bulletToShoot, muzzle.position, muzzle.rotation)) as GameObject;
+		GameObject spawnedBullet = UnityEngine.Object.Instantiate(bulletToShoot, muzzle.position, muzzle.rotation);
         Explosion explScript = spawnedBullet.GetComponent<Explosion>();
         Bullet bulletScript = spawnedBullet.GetComponent<Bullet>();
         bulletScript.setInitialVelocity(Vector2.zero);

@@ -31,7 +31,7 @@ public class WeaponShotgun : WeaponBullet
 					break;
 			}
 
-			GameObject spawnedBullet = (UnityEngine.Object.Instantiate(bulletToShoot, pos, muzzle.rotation)) as GameObject;
+			GameObject spawnedBullet = UnityEngine.Object.Instantiate(bulletToShoot, pos, muzzle.rotation);
 			spawnedBullet.gameObject.layer = holder.tag == "Player" ? LayerMask.NameToLayer("BulletPlayer") : LayerMask.NameToLayer("BulletEnemy");
 			Bullet bulletScript = spawnedBullet.GetComponent<Bullet>();
 			BulletEffectHandler beh = spawnedBullet.GetComponent<BulletEffectHandler>();
