@@ -5,7 +5,7 @@ public class LootBoxItemUpgradeCheck : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 	
-		GameObject[] items = MainUIHandler.instance.itemContainer.filterItemsByGroup (2, true);
+		GameObject[] items = MainUIHandler.instance.itemContainer.filterItemsByGroup (ItemContainer.GROUP_ALL_EXCEPT_CHARACTER, true);
 		bool allMaxed = true;
 
 		foreach (GameObject item in items) {
