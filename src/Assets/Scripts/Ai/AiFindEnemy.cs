@@ -32,8 +32,7 @@ public class AiFindEnemy : AiComponents
     {
         if (PFGameHandler.instance.player != null)
         {
-            GameObject go = e.source;
-            if (go.layer == LayerMask.NameToLayer("BulletPlayer"))
+            if (e.source.layer == LayerMask.NameToLayer("BulletPlayer"))
             {
                 target = PFGameHandler.instance.player.gameObject;
                 if (knifeMan)

@@ -6,9 +6,7 @@ public class LootItemRandomUpgrade: LootItem {
 
 	int upgradeTries = 0;
 	void Start() {
-		GameObject [] vs = MainUIHandler.instance .itemContainer .filterItemsByGroup (ItemContainer.GROUP_ALL_EXCEPT_CHARACTER, true);
-
-		setRandomUpgrade (vs);
+		setRandomUpgrade (MainUIHandler.instance .itemContainer .filterItemsByGroup (ItemContainer.GROUP_ALL_EXCEPT_CHARACTER, true));
 	}
 
 	void setRandomUpgrade (GameObject [] list) {

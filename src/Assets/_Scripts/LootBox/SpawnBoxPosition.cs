@@ -24,12 +24,10 @@ public class SpawnBoxPosition : MonoBehaviour {
 			GameObject crate = WarehouseHandler.instance.getRandomCrate ();
 			if (!crate)
 				return;
-			GameObject p_ = Instantiate ( crate , transform.position + pos, Quaternion.identity);
-			p_.GetComponent<Rigidbody2D> ().AddForce (new Vector2 (Random.Range (-60f, 60f), 50), ForceMode2D.Impulse);
+			Instantiate ( crate , transform.position + pos, Quaternion.identity).GetComponent<Rigidbody2D> ().AddForce (new Vector2 (Random.Range (-60f, 60f), 50), ForceMode2D.Impulse);
 
             if (!PFGameHandler.instance.powersaveMode) {
-                GameObject g = Instantiate (particleSystemToSpawn, transform.position + pos, Quaternion.identity);
-                Destroy(g, 5);
+                Destroy(Instantiate (particleSystemToSpawn, transform.position + pos, Quaternion.identity), 5);
             }
             deviation = Random.Range(-spawnIntervallDeviation, spawnIntervallDeviation);
 		}

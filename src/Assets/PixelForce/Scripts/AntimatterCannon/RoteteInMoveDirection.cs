@@ -9,7 +9,6 @@ public class RoteteInMoveDirection : MonoBehaviour
 	}
 	private void Update()
 	{
-		Vector2 velocity = rb2d.velocity.normalized;
-		transform.right = velocity;
+		transform.right = rb2d.velocity.normalized;
 	}
 }
