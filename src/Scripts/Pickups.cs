@@ -102,7 +102,7 @@ public class Pickups : MonoBehaviour {
 		}
 	}
 
-	// Update is called once per gameLogic
+	// Update is called once per frame
 	public virtual void Update () {
 		transform.position = new Vector2 (transform.position.x,  startPos.y + Mathf.Cos (Time.timeSinceLevelLoad*2.5f) * 0.1f);
 	}
