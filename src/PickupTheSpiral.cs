@@ -24,15 +24,15 @@ public class PickupTheSpiral : PickupBaseBullet {
 
 		float px = 0, py = 0;
 		float rad = 0.6f;
-		float tiem = 0;
+		float time = 0;
 
 		while(t!=null){
-			px = Mathf.Cos(tiem * 25) * rad;
-			py = Mathf.Sin(tiem * 25) * rad;
+			px = Mathf.Cos(time * 25) * rad;
+			py = Mathf.Sin(time * 25) * rad;
 
 			rad += Time.deltaTime * 4f;
 
-			tiem += Time.deltaTime;
+			time += Time.deltaTime;
 
 			if (PFGameHandler.instance.player)
 				t.position = PFGameHandler.instance.player.transform.position + new Vector3(px, py, 0);

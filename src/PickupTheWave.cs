@@ -9,11 +9,11 @@ public class PickupTheWave : PickupBaseBullet {
 
 	IEnumerator wobbleEffect(GameObject obj){
 		Rigidbody2D rb2d = obj.GetComponent<Rigidbody2D>();
-		float toime = 0;
+		float time = 0;
 
 		while(obj){
-			toime += Time.deltaTime;
-			rb2d.velocity = new Vector2(rb2d.velocity.x, Mathf.Sin(toime * 35) * 15);
+			time += Time.deltaTime;
+			rb2d.velocity = new Vector2(rb2d.velocity.x, Mathf.Sin(time * 35) * 15);
 			yield return null;
 		}
 	}

@@ -6,15 +6,15 @@ public class DisableWhenTutorial : MonoBehaviour {
 	public bool updateContinous;
 	// Use this for initialization
 	void Start () {
-		bool tutorialComplete = !PFSaveData.instance.getValue<bool> ("firstTimeOpen");
-		gameObject.SetActive (enableWhenTutorial ? tutorialComplete : !tutorialComplete);
+		bool inTutorial = !PFSaveData.instance.getValue<bool> ("firstTimeOpen");
+		gameObject.SetActive (enableWhenTutorial ? inTutorial : !inTutorial);
 	}
 	
 	// Update is called once per frame
 	void Update () {
 		if (updateContinous) {
-			bool tutorialComplete = !PFSaveData.instance.getValue<bool> ("firstTimeOpen");
-			gameObject.SetActive (enableWhenTutorial ? tutorialComplete : !tutorialComplete);
+			bool inTutorial = !PFSaveData.instance.getValue<bool> ("firstTimeOpen");
+			gameObject.SetActive (enableWhenTutorial ? inTutorial : !inTutorial);
 		}
 	}
 }

@@ -141,11 +141,11 @@ public class ButtonSelectWeapon : MonoBehaviour
 		return linkedInfo.isSpecialItem ? "<color=#A7FF00FF>"+linkedInfo.displayDesc+"</color>" : linkedInfo.displayDesc;
 	}
 
-    string getModDisplayDesc(string unlockString)
+    string getModDisplayDesc(string desc)
     {
         if (!linkedInfo.isUnlocked())
             return "<color=red>To unlock this Item you have to:\n" + linkedInfo.getUnlockText() + "</color>";
-        return unlockString;
+        return desc;
     }
 	
 
