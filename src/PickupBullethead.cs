@@ -8,7 +8,7 @@ public class PickupBullethead : PickupBaseBullet {
 	{
 		if (Random.value > 1f-(percent/100)){
 
-			GameObject dub = Instantiate(bullet.gameObject, bullet.transform.position, Quaternion.Euler(new Vector3(0,0,90))) as GameObject;
+			GameObject dub = Instantiate(bullet.gameObject, bullet.transform.position, Quaternion.Euler(new Vector3(0,0,90)));
 			dub.GetComponent<Rigidbody2D>().velocity = new Vector2(0, Mathf.Abs(bullet.GetComponent<Rigidbody2D>().velocity.x));
 			dub.GetComponent<BulletEffectHandler>().flagged = true;
 		}

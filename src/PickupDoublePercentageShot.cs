@@ -9,7 +9,7 @@ public class PickupDoublePercentageShot : PickupBaseBullet {
 		if(!PickupTrippleShot.active && !PickupDoubleShot.active){
 			if(Random.Range(0f, 1f) > chanceToSpawnSecondBullet) return;
 
-			GameObject dub = Instantiate(obj, obj.transform.position + new Vector3(0, obj.transform.localScale.x * 0.5f, 0), obj.transform.rotation) as GameObject;
+			GameObject dub = Instantiate(obj, obj.transform.position + new Vector3(0, obj.transform.localScale.x * 0.5f, 0), obj.transform.rotation);
 			Bullet dubBullet = dub.GetComponent<Bullet>();
 
 			dubBullet.damage = bullet.damage / 2f;

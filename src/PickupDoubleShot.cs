@@ -10,7 +10,7 @@ public class PickupDoubleShot : PickupBaseBullet {
 	
 	public override void onActivatedBullet(SpriteAfterTickChanger sprite, Bullet bullet, GameObject obj){
 		if(!PickupTrippleShot.active){
-			GameObject dub = Instantiate(obj, obj.transform.position + new Vector3(0, obj.transform.localScale.x * 0.5f, 0), obj.transform.rotation) as GameObject;
+			GameObject dub = Instantiate(obj, obj.transform.position + new Vector3(0, obj.transform.localScale.x * 0.5f, 0), obj.transform.rotation);
 			Bullet dubBullet = dub.GetComponent<Bullet>();
 			
 			dubBullet.damage = bullet.damage / 2f;

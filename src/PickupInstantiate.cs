@@ -8,7 +8,7 @@ public class PickupInstantiate : PickupBase {
 
 	public override void onActivated ()
 	{
-		GameObject go = Instantiate(objectToSpawn, PFGameHandler.instance.player.transform.GetChild(0)) as GameObject;
+		GameObject go = Instantiate(objectToSpawn, PFGameHandler.instance.player.transform.GetChild(0));
 		if(timer > 0){
 			Destroy(go, timer);
 		}

@@ -9,7 +9,7 @@ public class PickupSpawnGameobject : PickupBase {
 
 	public override void onActivated ()
 	{
-		GameObject go = Instantiate(objectToSpawn, position, Quaternion.identity) as GameObject;
+		GameObject go = Instantiate(objectToSpawn, position, Quaternion.identity);
 
 		if(relativeToPlayer){
 			go.transform.position = PFGameHandler.instance.player.transform.position + position;

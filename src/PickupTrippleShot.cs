@@ -9,7 +9,7 @@ public class PickupTrippleShot : PickupBaseBullet {
 	}
 	
 	public override void onActivatedBullet(SpriteAfterTickChanger sprite, Bullet dmgColl, GameObject obj){
-		GameObject dub = Instantiate(obj, obj.transform.position + new Vector3(0, obj.transform.localScale.x * 0.4f, 0), obj.transform.rotation) as GameObject;
+		GameObject dub = Instantiate(obj, obj.transform.position + new Vector3(0, obj.transform.localScale.x * 0.4f, 0), obj.transform.rotation);
 		Bullet dubBullet = dub.GetComponent<Bullet>();
 		dubBullet.setInitialVelocity(obj.GetComponent<Rigidbody2D>().velocity);
 		dubBullet.timesToBounce = dmgColl.timesToBounce;
@@ -20,7 +20,7 @@ public class PickupTrippleShot : PickupBaseBullet {
 		dubBullet.damage = dmgColl.damage / 2f;
 		
 		
-		dub = Instantiate(obj, obj.transform.position + new Vector3(0, -obj.transform.localScale.x * 0.4f, 0), obj.transform.rotation) as GameObject;
+		dub = Instantiate(obj, obj.transform.position + new Vector3(0, -obj.transform.localScale.x * 0.4f, 0), obj.transform.rotation);
 		dubBullet = dub.GetComponent<Bullet>();
 		dubBullet.setInitialVelocity(obj.GetComponent<Rigidbody2D>().velocity);
 		dubBullet.timesToBounce = dmgColl.timesToBounce;

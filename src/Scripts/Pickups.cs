@@ -79,7 +79,7 @@ public class Pickups : MonoBehaviour {
 
 			if(this.pickupParticleSystem != null)
 			{
-				GameObject particle = Instantiate(this.pickupParticleSystem, this.transform.position,Quaternion.identity) as GameObject;
+				GameObject particle = Instantiate(this.pickupParticleSystem, this.transform.position,Quaternion.identity);
 				particle.GetComponent<ParticleSystem>().Play();
 			}
 

@@ -186,7 +186,7 @@ public class SelectWeaponList : MonoBehaviour
 		destroyAllChildren(contentSpecialWeapons);
 		foreach (GameObject input in itemList)
 		{
-			GameObject button = UnityEngine.Object.Instantiate(buttonPrefab, getContainerForItem(input.GetComponent<ItemInfo>())) as GameObject;
+			GameObject button = UnityEngine.Object.Instantiate(buttonPrefab, getContainerForItem(input.GetComponent<ItemInfo>()));
 			button.transform.localScale = Vector3.one;
 			ItemInfo info = input.GetComponent<ItemInfo>();
 			Sprite sprite = input.GetComponent<SpriteRenderer>().sprite;

@@ -15,7 +15,7 @@ public class MainUIHandler : MonoBehaviour {
 
     public void showPopup(float time, string message)
     {
-        var go = Instantiate(this.popup.gameObject, GameObject.Find("LevelSelect").transform, true) as GameObject;
+        var go = Instantiate(this.popup.gameObject, GameObject.Find("LevelSelect").transform, true);
         go.transform.localScale = Vector3.one;
         go.GetComponent<RectTransform>().anchoredPosition = new Vector3(0, -60, 0);
         go.GetComponent<Popup>().showPopup(time, message);

@@ -32,7 +32,7 @@ public class SelectCharacterList : MonoBehaviour
         int selectedCharID = SaveKeys.getCurrentCharacterID();
         foreach(GameObject item in itemList)
 		{
-			GameObject g = Instantiate(buttonPrefab, transform) as GameObject;
+			GameObject g = Instantiate(buttonPrefab, transform);
 			g.transform.localScale = Vector3.one;
 
 			ButtonSelectCharacter bw = g.GetComponent<ButtonSelectCharacter>();

@@ -76,7 +76,7 @@ public class ButtonSelectWeapon : MonoBehaviour
 	{
 		for(int i = 0; i < maxLevel; i ++)
 		{
-			GameObject star = Instantiate(starPrefab, transform.GetChild(1)) as GameObject;
+			GameObject star = Instantiate(starPrefab, transform.GetChild(1));
 			star.transform.localScale = Vector3.one;
 			star.GetComponent<ShopStar>().setStar(i <= currentLevel-1);
 		}

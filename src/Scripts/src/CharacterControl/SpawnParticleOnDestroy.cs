@@ -24,7 +24,7 @@ public class SpawnParticleOnDestroy : MonoBehaviour {
 			offset = new Vector3(offset.x*transform.localScale.x,offset.y,offset.z);
 			foreach(ParticleSystem particl in particles){
                         
-				ParticleSystem clone = Instantiate(particl) as ParticleSystem;
+				ParticleSystem clone = Instantiate(particl);
 				clone.transform.position = transform.position + offset;
 
 				if(Time.deltaTime > 0.3 || PFGameHandler.instance.isInArena()){
