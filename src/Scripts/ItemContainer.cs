@@ -134,10 +134,10 @@ public class ItemContainer : MonoBehaviour {
 	}
 
 	public WeaponBullet getWeaponThatCanBeModified(int seed){
-		GameObject[] rifles = filterItemsByGroup(0, true);
+		GameObject[] rifles = filterItemsByGroup(GROUP_PRIMARY, true);
 		// all rifles and heavy weapons if none of the bought ones can be modified
 		if (!System.Array.Exists (rifles, r => r.GetComponent<ItemModifications> () != null))
-			rifles = filterItemsByGroup(0, false);
+			rifles = filterItemsByGroup(GROUP_PRIMARY, false);
 		GameObject o = null;
 		o = rifles [Random.Range (0, rifles.Length)];
 		if (o.GetComponent<ItemModifications> ()) {
@@ -172,14 +172,14 @@ public class ItemContainer : MonoBehaviour {
 	public GameObject[] filterItemsByGroup(int group, bool onlyBought){
 		List<GameObject> items = new List<GameObject>();
 		switch (group) {
-		case 0:
+		case GROUP_PRIMARY:
 			add(items, filterItemsByCategory (ItemInfo.CATEGORY.RIFLES, onlyBought));
 			add(items, filterItemsByCategory (ItemInfo.CATEGORY.HEAVY, onlyBought));
 			return items.ToArray ();
-		case 1:
+		case GROUP_SECONDARY:
 			return filterItemsByCategory (ItemInfo.CATEGORY.PISTOLS, onlyBought);
-		case 2:
-			add(items, filterItemsByGroup (0, onlyBought));
+		case GROUP_ALL_EXCEPT_CHARACTER:
+			add(items, filterItemsByGroup (GROUP_PRIMARY, onlyBought));
 			add(items, filterItemsByCategory (ItemInfo.CATEGORY.PISTOLS, onlyBought));
 			add(items, filterItemsByCategory (ItemInfo.CATEGORY.ITEM, onlyBought));
 			add(items, filterItemsByCategory (ItemInfo.CATEGORY.PERK, onlyBought));

@@ -83,14 +83,14 @@ public class SelectWeaponList : MonoBehaviour
 		switch (buttonID)
 		{
 		case 0:
-			itemList = cont.filterItemsByGroup(0, false);
+			itemList = cont.filterItemsByGroup(ItemContainer.GROUP_PRIMARY, false);
 			descriptionWhatToDo.text = "Choose primary weapon!";
 			txtNormalWeapons.text = "Default Weapons";
 			txtAmmoWeapons.text = "Ammo Weapons";
 			txtSpecialWeapons.text = "Special Weapons";
 			break;
 		case 1:
-			itemList = cont.filterItemsByGroup(1, false);
+			itemList = cont.filterItemsByGroup(ItemContainer.GROUP_SECONDARY, false);
 			descriptionWhatToDo.text = "Choose secondary weapon!";
 			txtNormalWeapons.text = "Default Weapons";
 			txtAmmoWeapons.text = "Ammo Weapons";
