@@ -64,8 +64,7 @@ public class ButtonHandler : MonoBehaviour {
 
     public void setLevelHighlighted() {
         LoadoutInfos.instance.LoadLoadout();
-        LevelInfo toSet = GetComponent<LevelInfo>();
-        LevelHandler.instance.levelInfoHandler.updateLevelInfos(toSet);
+        LevelHandler.instance.levelInfoHandler.updateLevelInfos(GetComponent<LevelInfo>());
     }
 
     public void loginOrOutGplay() {
@@ -121,8 +120,7 @@ public class ButtonHandler : MonoBehaviour {
     public void setArenaHightlighted(int worldID) {
         LoadoutInfos.instance.LoadLoadout();
         PFGameHandler.instance.currentWorld = worldID;
-        ArenaInfo toSet = GetComponent<ArenaInfo>();
-        LevelHandler.instance.arenaInfoHandler.updateArenaInfos(toSet);
+        LevelHandler.instance.arenaInfoHandler.updateArenaInfos(GetComponent<ArenaInfo>());
     }
 
     public void unhighlightArena() {

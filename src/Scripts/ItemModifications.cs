@@ -18,8 +18,7 @@ public class ItemModifications : MonoBehaviour {
 		c.identifier = identifier;
 		WeaponBullet b = GetComponent<WeaponBullet> ();
 		if (currentMod != 0) {
-			float[] stats = PFSaveData.instance.getValue<float[]> ("currentMod_rolledStats_" + identifier);
-			c.rolledStats = stats;
+			c.rolledStats = PFSaveData.instance.getValue<float[]> ("currentMod_rolledStats_" + identifier);
 		} else {
 			c.desc = b.GetComponent<ItemInfo> ().displayDesc;
 			c.rolledStats = new float[5];

@@ -7,8 +7,7 @@ public class StartWithPickup : MonoBehaviour {
 
 	public void Start(){
 		foreach (PickupBase pickup in pickups) {
-			PickupBase buffer = GameObject.Instantiate<PickupBase>(pickup);
-			buffer.activatePickup(false);
+			GameObject.Instantiate<PickupBase>(pickup).activatePickup(false);
 		}
 	}
 }

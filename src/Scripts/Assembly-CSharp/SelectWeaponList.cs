@@ -193,8 +193,7 @@ public class SelectWeaponList : MonoBehaviour
 			ItemModifications itemMods = input.GetComponent<ItemModifications>();
 			if ((bool)itemMods)
 			{
-				ItemContainer.Modification modification = itemMods.loadCurrentModification();
-				sprite = modification.sprite;
+				sprite = itemMods.loadCurrentModification().sprite;
 			}
 			button.GetComponent<ButtonSelectWeapon>().applyButtonValues(sprite, info);
 		}
