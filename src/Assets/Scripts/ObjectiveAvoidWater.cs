@@ -14,10 +14,10 @@ public class ObjectiveAvoidWater : Objective
 
 	public void OnEnable()
 	{
-		PFGameHandler.instance.onPlayerSpawned += new PFGameHandler.PlayerSpawnedDelegate(this.StartCoroutine);
+		PFGameHandler.instance.onPlayerSpawned += new PFGameHandler.PlayerSpawnedDelegate(this.Instance_onPlayerSpawned);
 	}
 
-	public void StartCoroutine(PFPlayerController p)
+	public void Instance_onPlayerSpawned(PFPlayerController p)
 	{
 		base.StopAllCoroutines();
 		base.StartCoroutine(checkIfWasInWater());
@@ -25,7 +25,7 @@ public class ObjectiveAvoidWater : Objective
 
 	public void OnDisable()
 	{
-		PFGameHandler.instance.onPlayerSpawned -= new PFGameHandler.PlayerSpawnedDelegate(this.StartCoroutine);
+		PFGameHandler.instance.onPlayerSpawned -= new PFGameHandler.PlayerSpawnedDelegate(this.Instance_onPlayerSpawned);
 	}
 
 	private System.Collections.IEnumerator checkIfWasInWater()

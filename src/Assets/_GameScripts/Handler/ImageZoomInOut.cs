@@ -12,7 +12,7 @@ public class ImageZoomInOut : MonoBehaviour
 	void OnEnable()
     {
 		transform.localScale = Vector3.one;
-		StartCoroutine(irator());
+		StartCoroutine(zoomInOut());
 	}
 
 	void OnDisable()
@@ -21,7 +21,7 @@ public class ImageZoomInOut : MonoBehaviour
 		transform.localScale = Vector3.one;
 	}
 
-	IEnumerator irator()
+	IEnumerator zoomInOut()
     {
 		float size = minSize;
 		while(true)

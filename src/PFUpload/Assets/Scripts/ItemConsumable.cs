@@ -15,9 +15,9 @@ public abstract class ItemConsumable : Item
     public override void Awake()
     {
         base.Awake();
-        GameObject parent = GameObject.Find("GrenadeForceBar");
-        if (parent)
-            parent.transform.parent.gameObject.SetActive(false);
+        GameObject bar = GameObject.Find("GrenadeForceBar");
+        if (bar)
+            bar.transform.parent.gameObject.SetActive(false);
     }
 
     public override bool CanUse()
