@@ -28,7 +28,7 @@ public class ObjectiveTime : Objective
 	{
 		if(amountSeconds < 60)
 		{
-			return "Complete the level within " + (amountSeconds as object) + " seconds";
+			return "Complete the level within " + amountSeconds + " seconds";
 		}
 		else
 		{

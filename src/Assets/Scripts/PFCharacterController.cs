@@ -71,7 +71,7 @@ public abstract class PFCharacterController : MonoBehaviour
 		}
 		if(this.primarySlot)
 		{
-			this.primaryWeapon = (UnityEngine.Object.Instantiate((this.primarySlot as Weapon).gameObject, weaponAnchor.position, weaponAnchor.rotation) as GameObject).GetComponent<Weapon>();
+			this.primaryWeapon = UnityEngine.Object.Instantiate(this.primarySlot.gameObject, weaponAnchor.position, weaponAnchor.rotation).GetComponent<Weapon>();
 			this.primaryWeapon.transform.parent = this.weaponAnchor;
 			this.primaryWeapon.holder = this;
 			if(base.tag == "Player"){
@@ -103,7 +103,7 @@ public abstract class PFCharacterController : MonoBehaviour
 		}
 		if(this.secondarySlot != null)
 		{
-			this.secondaryWeapon = (UnityEngine.Object.Instantiate((this.secondarySlot as Weapon).gameObject, weaponAnchor.position, weaponAnchor.rotation) as GameObject).GetComponent<Weapon>();
+			this.secondaryWeapon = UnityEngine.Object.Instantiate(this.secondarySlot.gameObject, weaponAnchor.position, weaponAnchor.rotation).GetComponent<Weapon>();
 			this.secondaryWeapon.transform.parent = this.weaponAnchor;
 			this.secondaryWeapon.gameObject.SetActive(false);
 			
@@ -114,14 +114,14 @@ public abstract class PFCharacterController : MonoBehaviour
 		}
 		if(this.itemSlot != null)
 		{
-			this.item = (UnityEngine.Object.Instantiate((this.itemSlot as Item).gameObject, weaponAnchor.position, weaponAnchor.rotation) as GameObject).GetComponent<Item>();
+			this.item = UnityEngine.Object.Instantiate(this.itemSlot.gameObject, weaponAnchor.position, weaponAnchor.rotation).GetComponent<Item>();
 			this.item.transform.parent = this.weaponAnchor;
 			this.item.holder = this;
 			this.item.GetComponent<SpriteRenderer>().enabled = false;
 		}
 		if(this.perkSlot != null)
 		{
-			this.perk = (UnityEngine.Object.Instantiate((this.perkSlot as ItemPerk).gameObject, weaponAnchor.position, weaponAnchor.rotation) as GameObject).GetComponent<ItemPerk>();
+			this.perk = UnityEngine.Object.Instantiate(this.perkSlot.gameObject, weaponAnchor.position, weaponAnchor.rotation).GetComponent<ItemPerk>();
 			this.perk.transform.parent = this.weaponAnchor;
 			this.perk.holder = this;
 			this.perk.applyPerk();
@@ -180,13 +180,13 @@ public abstract class PFCharacterController : MonoBehaviour
 	
 	private void PutDownWeapon()
 	{
-		base.Invoke("ChangeWeapon", ((float)this.currentWeapon.unEquipTime));
+		base.Invoke("ChangeWeapon", this.currentWeapon.unEquipTime);
 	}
 	
 	private void PutUpWeapon()
 	{
 		this.currentWeapon.gameObject.SetActive(true);
-		base.Invoke("EnableWeapon", ((float)this.currentWeapon.equipTime));
+		base.Invoke("EnableWeapon", this.currentWeapon.equipTime);
 	}
 	
 	private void EnableWeapon()

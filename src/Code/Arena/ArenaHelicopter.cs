@@ -29,7 +29,7 @@ public class ArenaHelicopter : MonoBehaviour {
 	IEnumerator enemiesRelease() {
 		float amount = mobQueue.Count;
 		while(mobQueue.Count > 0) {
-			GameObject tmp = Instantiate(mobQueue[0], transform.position, Quaternion.identity) as GameObject;
+			GameObject tmp = Instantiate(mobQueue[0], transform.position, Quaternion.identity);
 			Hitpoints hp = tmp.GetComponent<Hitpoints>();
 			if(PFSaveData.instance.getValue<int>("arenaEnemies") * 5f> Random.Range(0, 100f)) {
 				hp.hitpoints /= 2f;

@@ -5,7 +5,7 @@ public class ArenaMobSpawnPlace : MonoBehaviour {
 	public Vector2 maximumOffset;
 
 	public void spawnMob(GameObject g, Arena arena, GameObject parachute, float extraHP) {
-		GameObject tmp = Instantiate(g, transform.position + new Vector3(Random.Range(-maximumOffset.x, maximumOffset.x), Random.Range(-maximumOffset.y, maximumOffset.y), 0), Quaternion.identity) as GameObject;
+		GameObject tmp = Instantiate(g, transform.position + new Vector3(Random.Range(-maximumOffset.x, maximumOffset.x), Random.Range(-maximumOffset.y, maximumOffset.y), 0), Quaternion.identity);
 		tmp.GetComponent<Death>().DeathEvent += arena.OnEnemyDeath;
 		
 		if(parachute) {

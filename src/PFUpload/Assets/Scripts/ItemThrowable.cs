@@ -51,7 +51,7 @@ public class ItemThrowable : ItemDamage
         if (this.transform.parent != null)
         {
             direction = transform.rotation.eulerAngles.y >= 180 ? -1 : 1;
-            GameObject bullet = Instantiate(grenadeObject, transform.parent.position, transform.parent.rotation) as GameObject;
+            GameObject bullet = Instantiate(grenadeObject, transform.parent.position, transform.parent.rotation);
             Explosion exp = bullet.GetComponent<Explosion>();
             exp.dmg = getDamage();
             exp.damageTo = Explosion.DAMAGE_TO.enemy;

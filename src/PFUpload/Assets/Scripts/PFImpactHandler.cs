@@ -113,7 +113,7 @@ public class PFImpactHandler : MonoBehaviour
             {
                 // Found a blank spot, let's create and cache it
                 GameObject go = new GameObject();
-                audioSources[i] = go.AddComponent<AudioSource>() as AudioSource;
+                audioSources[i] = go.AddComponent<AudioSource>();
                 audioSources[i].spatialBlend = 0.7f;
                 return audioSources[i];
             }
@@ -209,7 +209,7 @@ internal class CellValue
         if (spawnedEffects == null)
             spawnedEffects = new PFImpactEffect[impactEffectPrefabs.Length];
         if (spawnedEffects[index] == null)
-            spawnedEffects[index] = GameObject.Instantiate(impactEffectPrefabs[index]) as PFImpactEffect;
+            spawnedEffects[index] = GameObject.Instantiate(impactEffectPrefabs[index]);
         return spawnedEffects[index];
     }
 }

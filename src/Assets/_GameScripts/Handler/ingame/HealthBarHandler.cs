@@ -22,7 +22,7 @@ public class HealthBarHandler : MonoBehaviour
             hearts = new HealthBarHeart[hp];
             for (int i = 0; i < hp; i++)
             {
-                GameObject go = Instantiate(heartPrefab, transform, false) as GameObject;
+                GameObject go = Instantiate(heartPrefab, transform, false);
                 hearts[i] = go.GetComponent<HealthBarHeart>();
             }
         }
@@ -40,7 +40,7 @@ public class HealthBarHandler : MonoBehaviour
             hearts = new HealthBarHeart[hp];
             for (int i = 0; i < hp; i++)
             {
-                GameObject go = Instantiate(heartPrefab, transform, false) as GameObject;
+                GameObject go = Instantiate(heartPrefab, transform, false);
                 hearts[i] = go.GetComponent<HealthBarHeart>();
             }
         }

@@ -27,7 +27,7 @@ public class UIAmmoHandler : MonoBehaviour
         item = PFGameHandler.instance.player.getItem();
         imgPrimary.sprite = PFGameHandler.instance.player.getPrimaryWeapon().GetComponent<SpriteRenderer>().sprite;
         imgSecondary.sprite = PFGameHandler.instance.player.getSecondaryWeapon().GetComponent<SpriteRenderer>().sprite;
-        imgItem.sprite = ((Item)item).gameObject.GetComponent<SpriteRenderer>().sprite;
+        imgItem.sprite = item.gameObject.GetComponent<SpriteRenderer>().sprite;
 
     }
 
